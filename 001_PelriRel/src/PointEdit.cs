@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using Database;               // PointData
+
+namespace PelriRel {
+  public partial class PointEdit : Form {
+// ***** Declaration of Variable *****
+    private MainForm mainForm;
+    private string originalName;
+    private int pointID;
+
+// ***** Constructor *****
+    public PointEdit(MainForm f) {
+      InitializeComponent();
+      mainForm = f;
+      int pointNum;
+      string direction;
+
+      mainForm.GetSelectedItemData(out originalName, out pointID, out pointNum, out direction);
+      PointData udt;
+      List<MemoPoint> pointLabelArray;
+
+      DBMemo.GetPointLabelTable(Database.Database.MasterDBPath, out pointLabelArray);
+      // Memo IDs and direction come from the stored row, not from the main form.
+      DBPoint.GetPoint(Database.Database.MasterDBPath, pointID, out udt, null);
+
+      int memoCnt = pointLabelArray.Count;
+      pointNameText.Text = originalName;
+      pointNameText.SelectAll();                   // 測定点名はすべて選択する
+      for (int i = 0; i < memoCnt; i++) {
+        MemoPoint mp = pointLabelArray[i];
+        memoList1.Items.Add(mp.MemoLabel?? "");
+        memoList2.Items.Add(mp.MemoLabel?? "");
+        memoList3.Items.Add(mp.MemoLabel?? "");
+        memoList4.Items.Add(mp.MemoLabel?? "");
+        memoList5.Items.Add(mp.MemoLabel?? "");
+      }
+      // Stored IDs are 1-based. A null memo lifts to null and falls back to the default index,
+      // e.g. a null Memo3 selects index 2.
+      memoList1.SelectedIndex = udt.Memo1 - 1 ?? 0;
+      memoList2.SelectedIndex = udt.Memo2 - 1 ?? 1;
+      memoList3.SelectedIndex = udt.Memo3 - 1 ?? 2;
+      memoList4.SelectedIndex = udt.Memo4 - 1 ?? 3;
+      memoList5.SelectedIndex = udt.Memo5 - 1 ?? 4;
+
+      // A direction other than V, H or A leaves all boxes unchecked, and saving then stores "A".
+      checkV.Checked = (udt.Direction == "V" ? true : false);
+      checkH.Checked = (udt.Direction == "H" ? true : false);
+      checkA.Checked = (udt.Direction == "A" ? true : false);
+    }
+
+// ------ Event ------
+    private void checkV_Click(object sender, EventArgs e) {
+      checkV.Checked = true;
+      checkH.Checked = false;
+      checkA.Checked = false;
+    }
+
+    private void checkH_Click(object sender, EventArgs e) {
+      checkV.Checked = false;
+      checkH.Checked = true;
+      checkA.Checked = false;
+    }
+
+    private void checkA_Click(object sender, EventArgs e) {
+      checkV.Checked = false;
+      checkH.Checked = false;
+      checkA.Checked = true;
+    }
+
+    // OKボタンクリック
+    private void okBtn_Click(object sender, EventArgs e) {
+      // okBtn carries DialogResult.OK, so the dialog closes after this handler unless a branch
+      // resets it to None. The catch path and a false search also close it.
+      try {
+        // 始めと終わりの半角、全角スペースを削除
+        pointNameText.Text = MainForm.DelSpace(pointNameText.Text);
+        
+        if (pointNameText.Text.Length > 30) {
+          MessageBox.Show(string.Format(Properties.Resources.msgErrorNameLength, 30));
+          pointNameText.SelectAll();
+          pointNameText.Select();
+          // Keeps the dialog open so the name can be corrected.
+          DialogResult = DialogResult.None;
+        }
+        else if (pointNameText.Text.Length > 0) {
+          int bldgID = mainForm.GetSelectedNodeObjectID();
+
+          // ポイントテーブルを検索する
+          PointData udt;
+          if (DBPoint.SearchPoint(Database.Database.MasterDBPath, pointNameText.Text, 
+              checkV.Checked ? "V" : checkH.Checked ? "H" : "A", bldgID, out udt)) {
+            if (udt.PointID == 0) {
+              udt.Name = pointNameText.Text;
+              udt.Direction = checkV.Checked ? "V" : checkH.Checked ? "H" : "A";
+              udt.Memo1 = memoList1.SelectedIndex + 1;
+              udt.Memo2 = memoList2.SelectedIndex + 1;
+              udt.Memo3 = memoList3.SelectedIndex + 1;
+              udt.Memo4 = memoList4.SelectedIndex + 1;
+              udt.Memo5 = memoList5.SelectedIndex + 1;
+              // Passing the existing pointID makes SetPoint update that row instead of inserting
+              // one.
+              DBPoint.SetPoint(Database.Database.MasterDBPath, bldgID, pointID, udt);
+            }
+            else {
+              // 測定点の名前が重複しています。
+              MessageBox.Show(Properties.Resources.msgPointExistent);
+              pointNameText.SelectAll();
+              pointNameText.Select();
+              DialogResult = DialogResult.None;
+            }
+          }
+        }
+        else {
+          // 測定点の名前を入力してください。
+          MessageBox.Show(Properties.Resources.msgInputName);
+          pointNameText.Select();
+          DialogResult = DialogResult.None;
+        }
+      }
+      catch (Exception msg) {
+        // 測定点を編集できませんでした。
+        MessageBox.Show(Properties.Resources.msgErrorDataEdit + MainForm.ErrorMessageTitle(msg));
+      }
+    }
+
+    // **********
+    private void pointNameText_TextChanged(object sender, EventArgs e) {
+      // A name of only spaces enables OK. The click handler trims it and then asks for a name.
+      okBtn.Enabled = pointNameText.Text.Length > 0;
+    }
+  }
+}
