@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SQLite;
-using Database;
+using static PelriRel.Database;
 using PelriRel.Properties;
 
 // メモに関する処理をまとめています。

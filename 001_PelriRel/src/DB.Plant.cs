@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data.SQLite;
-using Database;
+using static PelriRel.Database;
 using PelriRel.Properties;
 
 // プラント情報に関する処理をまとめています。

@@ -340,6 +340,19 @@ namespace PelriRel
             modeNum
         }
 
+        // 拡張メモの添字
+        public enum Memo
+        {
+            memo1, memo2, memo3, memo4, memo5,
+            numOfMeasurementSignalMemo
+        }
+
+        // ツリーの階層（GetChildren/GetParent の level）
+        public enum NodeType
+        {
+            Plant = 1, Machine = 2, Point = 3
+        }
+
         #endregion
 
         #region グループ情報クラス

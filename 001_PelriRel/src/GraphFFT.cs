@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Windows.Forms.DataVisualization.Charting;
 using Dongle;
-using Database;
+using static PelriRel.Database;
 using PelriRel;
  
 namespace PelriRel

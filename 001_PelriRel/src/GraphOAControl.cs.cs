@@ -10,7 +10,7 @@ namespace PelriRel {
 
         private const int axisXInterval = 4;
         private const int axisYInterval = 4;
-        public SelectPointsForm.DetailData OAGraphData {get; set;}
+        public SelectMoveForm.DetailData OAGraphData {get; set;}
         private double plotLeft;
         private double plotRight;
         private double maxDateTimeBin;

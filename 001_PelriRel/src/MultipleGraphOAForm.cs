@@ -8,12 +8,12 @@ namespace PelriRel
 	public partial class MultipleGraphOAForm : Form
 	{
         /// <summary>ポイント選択データを設定、取得する</summary>
-        private List<SelectPointsForm.DetailData> SelectDataList { get; set; }
+        private List<SelectMoveForm.DetailData> SelectDataList { get; set; }
 
 		/// <summary>
 		/// コンストラクタ
 		/// </summary>
-        public MultipleGraphOAForm(List<SelectPointsForm.DetailData> selectDataList)
+        public MultipleGraphOAForm(List<SelectMoveForm.DetailData> selectDataList)
 		{
 			InitializeComponent();
             if (selectDataList == null || selectDataList.Count < 1) Close();
@@ -84,7 +84,7 @@ namespace PelriRel
 
             // 表示データ
             int vCnt = 0;
-            foreach (SelectPointsForm.DetailData pd in SelectDataList)
+            foreach (SelectMoveForm.DetailData pd in SelectDataList)
             {
                 GraphOAControl graph = new GraphOAControl();
 

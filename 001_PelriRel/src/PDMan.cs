@@ -480,7 +480,8 @@ namespace PelriRel
             {
                 PDFolder root = device.GetContents();
                 string currentPath = "";
-                return SearchFolder(device, root, currentPath, folderName);
+                // Path.GetDirectoryName may give '/' where the device path has '\'.
+                return SearchFolder(device, root, currentPath, folderName.Replace('/', '\\'));
             }
             catch
             {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Database;               // PointData
+using static PelriRel.Database;               // PointData
 
 namespace PelriRel {
   public partial class PointAdd : Form {
@@ -24,7 +24,7 @@ namespace PelriRel {
       mainForm = f;
 
       List<MemoPoint> pointLabelArray;
-      DBMemo.GetPointLabelTable(Database.Database.MasterDBPath, out pointLabelArray);
+      DBMemo.GetPointLabelTable(Database.MasterDBPath, out pointLabelArray);
       for (int i = 0, n = pointLabelArray.Count; i < n; i++) {
         MemoPoint mp = pointLabelArray[i];
         memoList1.Items.Add(mp.MemoLabel?? "");
@@ -88,7 +88,7 @@ namespace PelriRel {
           PointData udt;
           // A PointID of 0 in udt means no point with this name and direction exists under the
           // building. When the search returns false, nothing is shown and the dialog stays open.
-          if (DBPoint.SearchPoint(Database.Database.MasterDBPath, pointNameText.Text,
+          if (DBPoint.SearchPoint(Database.MasterDBPath, pointNameText.Text,
               checkV.Checked ? "V" : checkH.Checked ? "H" : "A", bldgID, out udt)) {
             if (udt.PointID == 0) {
               udt.Name = pointNameText.Text;
@@ -100,7 +100,7 @@ namespace PelriRel {
               udt.Memo4 = memoList4.SelectedIndex + 1;
               udt.Memo5 = memoList5.SelectedIndex + 1;
               // ID 0 asks SetPoint to insert. A result above 0 is the new point ID.
-              udt.PointID = DBPoint.SetPoint(Database.Database.MasterDBPath, bldgID, 0, udt);      // 測定点データを作成し、作成できた時は、測定点IDを保存
+              udt.PointID = DBPoint.SetPoint(Database.MasterDBPath, bldgID, 0, udt);      // 測定点データを作成し、作成できた時は、測定点IDを保存
 
               if (udt.PointID > 0) {
                 // 測定点を追加しました。

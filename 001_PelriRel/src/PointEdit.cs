@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Database;               // PointData
+using static PelriRel.Database;               // PointData
 
 namespace PelriRel {
   public partial class PointEdit : Form {
@@ -22,9 +22,9 @@ namespace PelriRel {
       PointData udt;
       List<MemoPoint> pointLabelArray;
 
-      DBMemo.GetPointLabelTable(Database.Database.MasterDBPath, out pointLabelArray);
+      DBMemo.GetPointLabelTable(Database.MasterDBPath, out pointLabelArray);
       // Memo IDs and direction come from the stored row, not from the main form.
-      DBPoint.GetPoint(Database.Database.MasterDBPath, pointID, out udt, null);
+      DBPoint.GetPoint(Database.MasterDBPath, pointID, out udt, null);
 
       int memoCnt = pointLabelArray.Count;
       pointNameText.Text = originalName;
@@ -90,7 +90,7 @@ namespace PelriRel {
 
           // ポイントテーブルを検索する
           PointData udt;
-          if (DBPoint.SearchPoint(Database.Database.MasterDBPath, pointNameText.Text, 
+          if (DBPoint.SearchPoint(Database.MasterDBPath, pointNameText.Text, 
               checkV.Checked ? "V" : checkH.Checked ? "H" : "A", bldgID, out udt)) {
             if (udt.PointID == 0) {
               udt.Name = pointNameText.Text;
@@ -102,7 +102,7 @@ namespace PelriRel {
               udt.Memo5 = memoList5.SelectedIndex + 1;
               // Passing the existing pointID makes SetPoint update that row instead of inserting
               // one.
-              DBPoint.SetPoint(Database.Database.MasterDBPath, bldgID, pointID, udt);
+              DBPoint.SetPoint(Database.MasterDBPath, bldgID, pointID, udt);
             }
             else {
               // 測定点の名前が重複しています。

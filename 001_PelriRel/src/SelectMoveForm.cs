@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace PelriRel {
 	public partial class SelectMoveForm : Form {
-		private const int MAX = 6;
+		internal const int MAX = 6;
 		private Database db;
 		private const int OA_IMAGE = 4;
 		private const int FFT_IMAGE = 5;

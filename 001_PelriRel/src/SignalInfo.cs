@@ -44,4 +44,11 @@ namespace PelriRel
             bp.EndPos = lResultEnd;
         }
     }
+
+    /// <summary>The first and last bin of a frequency range, filled by CalculateBinRange.</summary>
+    class BinPositions
+    {
+        public int StartPos;
+        public int EndPos;
+    }
 }
