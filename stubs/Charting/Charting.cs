@@ -186,7 +186,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             DrawGrid(g, area.AxisX, plot);
             DrawGrid(g, area.AxisY, plot);
 
-            g.SetClip(plot);
+            GraphicsState state = g.Save();
+            g.SetClip(plot, CombineMode.Intersect);
             int index = 0;
             foreach (Series series in Series.items)
             {
@@ -208,7 +209,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     }
                 }
             }
-            g.ResetClip();
+            g.Restore(state);
 
             g.DrawRectangle(Pens.Black, plot.X, plot.Y, plot.Width, plot.Height);
             DrawCustomLabels(g, area.AxisX, plot);
