@@ -75,9 +75,9 @@ namespace PelriRel
 				Database.MachineData machineDatum;
 				int pNodeID = mainForm.GetSelectedNodeObjectID();
 				if (DBMachine.SearchMachine(Database.MasterDBPath, machineNameText.Text, pNodeID, out machineDatum)) {
-					// Zero means no machine under the node has this name. The save goes to the
-					// edited machine's ID, not the ID from the search result.
-					if (machineDatum.MachineID == 0) {
+					// Zero means no machine under the node has this name; the edited machine itself
+					// may keep its name. The save goes to the edited machine's ID.
+					if (machineDatum.MachineID == 0 || machineDatum.MachineID == machineID) {
 						machineDatum.Name = machineNameText.Text;
 						machineDatum.MachineNo = Resources.strDummy;
 						machineDatum.Memo1 = memoList1.SelectedIndex + 1;

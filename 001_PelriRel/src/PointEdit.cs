@@ -92,7 +92,7 @@ namespace PelriRel {
           PointData udt;
           if (DBPoint.SearchPoint(Database.MasterDBPath, pointNameText.Text, 
               checkV.Checked ? "V" : checkH.Checked ? "H" : "A", bldgID, out udt)) {
-            if (udt.PointID == 0) {
+            if (udt.PointID == 0 || udt.PointID == pointID) {
               udt.Name = pointNameText.Text;
               udt.Direction = checkV.Checked ? "V" : checkH.Checked ? "H" : "A";
               udt.Memo1 = memoList1.SelectedIndex + 1;
