@@ -182,5 +182,37 @@ namespace PelriRel.Tests
             DBMemo.GetMachineLabelTable(Database.MasterDBPath, out labels);
             Assert.Equal("Oil", labels[0].MemoLabel);
         }
+
+        /// <summary>Each localizable form opens with a control its code uses placed in its client area and captioned.</summary>
+        [Fact]
+        public void FormsOpenWithTheirLayout()
+        {
+            Select("Equipment\\Plant A", "Pump");
+            Form machineEdit = new MachineEdit(main);
+            Select("Equipment\\Plant A\\Pump", "Motor");
+            var forms = new List<Tuple<Form, string>>
+            {
+                Tuple.Create((Form)new PlantAdd(main), "okBtn"), Tuple.Create((Form)new MachineAdd(main), "okBtn"),
+                Tuple.Create(machineEdit, "okBtn"), Tuple.Create((Form)new PointAdd(main, 1), "okBtn"),
+                Tuple.Create((Form)new PointEdit(main), "okBtn"), Tuple.Create((Form)new MemoLabels(MainForm.Level.Point), "okBtn"),
+                Tuple.Create((Form)new SelectMoveForm(1), "okBtn"), Tuple.Create((Form)new MeasGroup(), "groupList"),
+                Tuple.Create((Form)new MeasSend(), "groupList"), Tuple.Create((Form)new MeasRecv(), "dataList"),
+                Tuple.Create((Form)new GraphOA(Database.OAPickupMode.A, null, 0, null), "zoomInBtn"),
+                Tuple.Create((Form)new GraphFFT(Database.PickupMode.A, null, 0, null), "zoomInBtn"),
+                Tuple.Create((Form)new GraphWV(Database.PickupMode.A, null, 0, null), "zoomInBtn"),
+            };
+            foreach (var form in forms)
+            {
+                using (form.Item1)
+                {
+                    Control control = Get<Control>(form.Item1, form.Item2);
+                    Assert.True(control is ListView || control.Text != "", form.Item1.Name);
+                    System.Drawing.Rectangle bounds = control.Bounds;
+                    for (Control parent = control.Parent; parent != form.Item1; parent = parent.Parent)
+                        bounds.Offset(parent.Left, parent.Top);
+                    Assert.True(bounds.Width > 0 && form.Item1.ClientRectangle.Contains(bounds), form.Item1.Name + " " + bounds);
+                }
+            }
+        }
     }
 }
