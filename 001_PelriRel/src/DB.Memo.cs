@@ -37,6 +37,7 @@ namespace PelriRel
                         SQLCom.Parameters.Add(new SQLiteParameter("@id", long.Parse(id)));
                         using (SQLiteDataReader reader = SQLCom.ExecuteReader())
                         {
+                            reader.Read();
                             // メモのラベル名を得る
                             for (int i = 0; i < 5; i++)
                             {
@@ -53,7 +54,7 @@ namespace PelriRel
                                     SQLComMemo.Parameters.Add(new SQLiteParameter("@labelID", reader[str]));
                                     using (SQLiteDataReader readerMemoLabel = SQLComMemo.ExecuteReader())
                                     {
-                                        memoLabel[i] = readerMemoLabel["MemoLabel"].ToString();
+                                        memoLabel[i] = readerMemoLabel.Read() ? readerMemoLabel["MemoLabel"].ToString() : "";
                                     }
                                 }
                             }
@@ -119,6 +120,7 @@ namespace PelriRel
                         SQLCom.Parameters.Add(new SQLiteParameter("@id", long.Parse(id)));
                         using (SQLiteDataReader reader = SQLCom.ExecuteReader())
                         {
+                            reader.Read();
                             // メモのラベル名を得る
                             for (int i = 0; i < 5; i++)
                             {
@@ -134,7 +136,7 @@ namespace PelriRel
                                     SQLComMemo.Parameters.Add(new SQLiteParameter("@labelID", reader[str]));
                                     using (SQLiteDataReader readerMemoLabel = SQLComMemo.ExecuteReader())
                                     {
-                                        memoLabel[i] = readerMemoLabel["MemoLabel"].ToString();
+                                        memoLabel[i] = readerMemoLabel.Read() ? readerMemoLabel["MemoLabel"].ToString() : "";
                                     }
                                 }
                             }
