@@ -1135,7 +1135,8 @@ namespace PelriRel
 
                         // dst:出力先データベース
                         command.CommandText = "ATTACH DATABASE @dstDBpath AS dst";
-                        command.Parameters.Add(new SQLiteParameter("@dstDBpath", dstDBpath));
+                        // SQLite opens the attached file itself, past MONO_IOMAP: the path takes this platform's separator.
+                        command.Parameters.Add(new SQLiteParameter("@dstDBpath", dstDBpath.Replace('\\', Path.DirectorySeparatorChar)));
                         command.ExecuteNonQuery();
 
                         using (SQLiteTransaction t = connection.BeginTransaction())
@@ -1257,7 +1258,8 @@ namespace PelriRel
 
                         // src:入力元データベース
                         command.CommandText = "ATTACH DATABASE @srcDBpath AS src";
-                        command.Parameters.Add(new SQLiteParameter("@srcDBpath", srcDBpath));
+                        // SQLite opens the attached file itself, past MONO_IOMAP: the path takes this platform's separator.
+                        command.Parameters.Add(new SQLiteParameter("@srcDBpath", srcDBpath.Replace('\\', Path.DirectorySeparatorChar)));
                         command.ExecuteNonQuery();
 
                         // The control table is read first, so the three ID lists are fixed before
