@@ -209,8 +209,13 @@ namespace PelriRel
 
             // Selecting the last row raises ItemSelectionChanged, which draws it. At least one
             // measurement must have been listed, or the index here is -1.
-            listView1.Items[listView1.Items.Count - 1].Selected = true;
-            listView1.Select();
+            // Mono's ListView reports no SelectedIndices until its handle exists, so the row is
+            // selected when the window loads.
+            Load += (sender, e) =>
+            {
+                listView1.Items[listView1.Items.Count - 1].Selected = true;
+                listView1.Select();
+            };
 
             this.high5.Visible=false;
 
@@ -1506,10 +1511,10 @@ namespace PelriRel
                             {
                                 temp += listView2.Items[0].SubItems[i].Text + ",";
                             }
-                            // The export uses the focused row, which need not be the drawn one
-                            // when several are selected.
-                            temp += listView1.Items[listView1.FocusedItem.Index].SubItems[0].Text + ",";
-                            temp += listView1.Items[listView1.FocusedItem.Index].SubItems[3].Text;
+                            // The export names the first selected row, whose spectrum is series 0
+                            // (the focused row need not be the drawn one).
+                            temp += listView1.Items[listView1.SelectedIndices[0]].SubItems[0].Text + ",";
+                            temp += listView1.Items[listView1.SelectedIndices[0]].SubItems[3].Text;
                             sw.WriteLine(temp);
                             temp = "";
                             temp += listView1.Columns[1].Text + ",";
@@ -1517,8 +1522,8 @@ namespace PelriRel
                             temp += listView2.Columns[5].Text + ",";
                             sw.WriteLine(temp);
                             temp = "";
-                            temp += listView1.Items[listView1.FocusedItem.Index].SubItems[1].Text + ",";
-                            temp += listView1.Items[listView1.FocusedItem.Index].SubItems[2].Text + ",";
+                            temp += listView1.Items[listView1.SelectedIndices[0]].SubItems[1].Text + ",";
+                            temp += listView1.Items[listView1.SelectedIndices[0]].SubItems[2].Text + ",";
                             temp += listView2.Items[0].SubItems[5].Text + ",";
                             sw.WriteLine(temp);
                             sw.WriteLine(Properties.Resources.strFFTData);
@@ -1571,18 +1576,26 @@ namespace PelriRel
                 {
                     // Runs only after the database call succeeded. On failure the list, chart and
                     // fftDatas are unchanged.
-                    fftDatas.Remove(fftDatas[listView1.SelectedItems[0].Index]);
+                    // The row maps to its record through fftDatasIndex; the rows after it map one lower.
+                    int row = listView1.SelectedItems[0].Index;
+                    fftDatas.RemoveAt(fftDatasIndex[row]);
+                    fftDatasIndex.RemoveAt(row);
+                    for (int i = row; i < fftDatasIndex.Count; i++)
+                    {
+                        fftDatasIndex[i]--;
+                    }
                     listView1.Items.Remove(listView1.SelectedItems[0]);
 
                     // リストに値が入っていたら入っていた最後の値を選択して表示する。
                     // 値がなくなれば、すべて画面からなくして、空のパネルを表示させておく
                     if (listView1.Items.Count > 0)
                     {
-                        // Selecting the row already redraws through ItemSelectionChanged.
-                        // drawFFTGraph then redraws that row alone.
+                        // Selecting the row already redraws through ItemSelectionChanged, unless
+                        // it was selected before; drawFFTGraph2 redraws the selection with its
+                        // mode correction and cursor series.
                         listView1.Items[listView1.Items.Count - 1].Selected = true;
                         high5.Visible = false;
-                        this.drawFFTGraph(listView1.SelectedItems[0].Index);
+                        this.drawFFTGraph2();
                     }
                     else
                     {
@@ -1641,7 +1654,14 @@ namespace PelriRel
                 // 時相データを移動
                 if (DBMeasData.UpdateFFTData(Database.MasterDBPath, fftData.FFTDataID, this.selectPointID))
                 {
-                    fftDatas.Remove(fftDatas[listView1.SelectedItems[0].Index]);
+                    // The row maps to its record through fftDatasIndex; the rows after it map one lower.
+                    int row = listView1.SelectedItems[0].Index;
+                    fftDatas.RemoveAt(fftDatasIndex[row]);
+                    fftDatasIndex.RemoveAt(row);
+                    for (int i = row; i < fftDatasIndex.Count; i++)
+                    {
+                        fftDatasIndex[i]--;
+                    }
                     listView1.Items.Remove(listView1.SelectedItems[0]);
 
                     // リストに値が入っていたら入っていた最後の値を選択して表示する。
@@ -1650,7 +1670,7 @@ namespace PelriRel
                     {
                         listView1.Items[listView1.Items.Count - 1].Selected = true;
                         high5.Visible = false;
-                        this.drawFFTGraph(listView1.SelectedItems[0].Index);
+                        this.drawFFTGraph2();
                     }
                     else
                     {

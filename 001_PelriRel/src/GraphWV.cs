@@ -217,8 +217,13 @@ namespace PelriRel
 			xScrollPage = 1;
 			// Selecting the last row raises ItemSelectionChanged, which draws the graph. It must
 			// come after the list and the plot bounds are set up.
-			listView1.Items[listView1.Items.Count - 1].Selected = true;
-			listView1.Select();
+			// Mono's ListView reports no SelectedIndices until its handle exists, so the row is
+			// selected when the window loads.
+			Load += (sender, e) =>
+			{
+				listView1.Items[listView1.Items.Count - 1].Selected = true;
+				listView1.Select();
+			};
 
 		}
 
@@ -1005,7 +1010,8 @@ namespace PelriRel
 			}
 
 			// カーソル１とカーソル２ の時間と値の差を表示する
-			time3Label.Text = GraphUtil.MakeFormat(Math.Abs(Convert.ToDouble(time1Label.Text) - Convert.ToDouble(time2Label.Text)) * measureTime / frequency);
+			// Both time labels are already in seconds.
+			time3Label.Text = GraphUtil.MakeFormat(Math.Abs(Convert.ToDouble(time1Label.Text) - Convert.ToDouble(time2Label.Text)));
 			// The difference is computed by parsing the label texts back, so both labels must hold
 			// numbers in the current culture's format.
 			accel3Label.Text = Math.Abs(Convert.ToDouble(accel1Label.Text) - Convert.ToDouble(accel2Label.Text)).ToString(yValueFormat);
@@ -1283,10 +1289,10 @@ namespace PelriRel
 								{
 									line += listView2.Items[0].SubItems[i].Text + ",";
 								}
-								// FocusedItem supplies the header row for the recording being
-								// exported.
-								line += listView1.Items[listView1.FocusedItem.Index].SubItems[0].Text + ",";
-								line += listView1.Items[listView1.FocusedItem.Index].SubItems[3].Text;
+								// The selected row, the recording drawn, supplies the header row
+								// (the focused row need not be it).
+								line += listView1.Items[listView1.SelectedIndices[0]].SubItems[0].Text + ",";
+								line += listView1.Items[listView1.SelectedIndices[0]].SubItems[3].Text;
 								sw.WriteLine(line);
 								line = "";
 								line += listView1.Columns[1].Text + ",";
@@ -1295,8 +1301,8 @@ namespace PelriRel
 								line += listView2.Columns[5].Text + ",,,";
 								sw.WriteLine(line);
 								line = "";
-								line += listView1.Items[listView1.FocusedItem.Index].SubItems[1].Text + ",";
-								line += listView1.Items[listView1.FocusedItem.Index].SubItems[2].Text + ",";
+								line += listView1.Items[listView1.SelectedIndices[0]].SubItems[1].Text + ",";
+								line += listView1.Items[listView1.SelectedIndices[0]].SubItems[2].Text + ",";
 								line += (fileCountNum + 1).ToString() + "/" + fileCount.ToString() + " files,";
 								line += listView2.Items[0].SubItems[5].Text + ",,,";
 								sw.WriteLine(line);
@@ -1345,7 +1351,14 @@ namespace PelriRel
 				// row goes, the window closes.
 				if (DBDelete.DeleteWVData(Database.MasterDBPath, delWV.WVDataID))
 				{
-					wvDatas.Remove(wvDatas[listView1.SelectedItems[0].Index]);
+					// The row maps to its record through wvDatasIndex; the rows after it map one lower.
+					int row = listView1.SelectedItems[0].Index;
+					wvDatas.RemoveAt(wvDatasIndex[row]);
+					wvDatasIndex.RemoveAt(row);
+					for (int i = row; i < wvDatasIndex.Count; i++)
+					{
+						wvDatasIndex[i]--;
+					}
 					listView1.Items.Remove(listView1.SelectedItems[0]);
 					if (listView1.Items.Count > 0)
 					{
@@ -1399,7 +1412,14 @@ namespace PelriRel
 
 				if (DBMeasData.UpdateWVData(Database.MasterDBPath, dataMoveWV.WVDataID, selectPointID))
 				{
-					wvDatas.Remove(wvDatas[listView1.SelectedItems[0].Index]);
+					// The row maps to its record through wvDatasIndex; the rows after it map one lower.
+					int row = listView1.SelectedItems[0].Index;
+					wvDatas.RemoveAt(wvDatasIndex[row]);
+					wvDatasIndex.RemoveAt(row);
+					for (int i = row; i < wvDatasIndex.Count; i++)
+					{
+						wvDatasIndex[i]--;
+					}
 					listView1.Items.Remove(listView1.SelectedItems[0]);
 					if (listView1.Items.Count > 0)
 					{

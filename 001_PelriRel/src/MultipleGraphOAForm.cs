@@ -115,7 +115,8 @@ namespace PelriRel
             List<string> pList = new List<string>();
 
             // 作成ディレクトリ
-            string tempDir = System.IO.Path.GetTempPath() + "PelriRel" + "\\";
+            // The bitmaps are written and read by GDI+, which takes a backslash literally under Mono.
+            string tempDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PelriRel") + System.IO.Path.DirectorySeparatorChar;
             // The folder is emptied on every print so images from an earlier print do not stay
             // next to the new ones.
             if (System.IO.Directory.Exists(tempDir)) System.IO.Directory.Delete(tempDir, true);
