@@ -91,17 +91,17 @@ namespace System.Windows.Forms.DataVisualization.Charting
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
                 | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
             BackColor = Color.White;
-            ChartAreas = new ChartAreaCollection(this);
-            Series = new SeriesCollection(this);
-            Legends = new LegendCollection();
-            Titles = new TitleCollection(this);
+            ChartAreas = new ChartElementCollection<ChartArea>(this);
+            Series = new ChartElementCollection<Series>(this);
+            Legends = new ChartElementCollection<Legend>(this);
+            Titles = new ChartElementCollection<Title>(this);
             BorderSkin = new BorderSkin();
         }
 
-        public ChartAreaCollection ChartAreas { get; private set; }
-        public SeriesCollection Series { get; private set; }
-        public LegendCollection Legends { get; private set; }
-        public TitleCollection Titles { get; private set; }
+        public ChartElementCollection<ChartArea> ChartAreas { get; private set; }
+        public ChartElementCollection<Series> Series { get; private set; }
+        public ChartElementCollection<Legend> Legends { get; private set; }
+        public ChartElementCollection<Title> Titles { get; private set; }
         public BorderSkin BorderSkin { get; private set; }
 
         void ISupportInitialize.BeginInit()
@@ -362,35 +362,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    public class ChartAreaCollection
+    /// <summary>An element that belongs to one chart once added to it.</summary>
+    public class ChartElement
     {
-        private readonly Chart chart;
-        internal readonly List<ChartArea> items = new List<ChartArea>();
-
-        internal ChartAreaCollection(Chart chart)
-        {
-            this.chart = chart;
-        }
-
-        public ChartArea this[int index]
-        {
-            get { return items[index]; }
-        }
-
-        public void Add(ChartArea area)
-        {
-            area.chart = chart;
-            items.Add(area);
-            chart.Changed();
-        }
+        internal Chart chart;
     }
 
-    public class SeriesCollection
+    /// <summary>
+    /// The chart's areas, series, legends and titles. Series with the same name are accepted (the
+    /// FFT window names series by date text).
+    /// </summary>
+    public class ChartElementCollection<T> where T : ChartElement
     {
         private readonly Chart chart;
-        internal readonly List<Series> items = new List<Series>();
+        internal readonly List<T> items = new List<T>();
 
-        internal SeriesCollection(Chart chart)
+        internal ChartElementCollection(Chart chart)
         {
             this.chart = chart;
         }
@@ -400,65 +387,25 @@ namespace System.Windows.Forms.DataVisualization.Charting
             get { return items.Count; }
         }
 
-        public Series this[int index]
+        public T this[int index]
         {
             get { return items[index]; }
         }
 
-        /// <summary>
-        /// Series with the same name are accepted (the FFT window names series by date text).
-        /// </summary>
-        public void Add(Series series)
+        public void Add(T item)
         {
-            series.chart = chart;
-            items.Add(series);
+            item.chart = chart;
+            items.Add(item);
             chart.Changed();
         }
 
         public void Clear()
         {
-            foreach (Series series in items)
+            foreach (T item in items)
             {
-                series.chart = null;
+                item.chart = null;
             }
             items.Clear();
-            chart.Changed();
-        }
-    }
-
-    public class LegendCollection
-    {
-        internal readonly List<Legend> items = new List<Legend>();
-
-        internal LegendCollection()
-        {
-        }
-
-        public void Add(Legend legend)
-        {
-            items.Add(legend);
-        }
-    }
-
-    public class TitleCollection
-    {
-        private readonly Chart chart;
-        internal readonly List<Title> items = new List<Title>();
-
-        internal TitleCollection(Chart chart)
-        {
-            this.chart = chart;
-        }
-
-        public Title this[int index]
-        {
-            get { return items[index]; }
-        }
-
-        public void Add(Title title)
-        {
-            title.chart = chart;
-            items.Add(title);
             chart.Changed();
         }
     }
@@ -508,9 +455,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    public class ChartArea
+    public class ChartArea : ChartElement
     {
-        internal Chart chart;
 
         public ChartArea()
         {
@@ -831,7 +777,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    public class Legend
+    public class Legend : ChartElement
     {
         public Legend()
         {
@@ -847,9 +793,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public bool Enabled { get; set; }
     }
 
-    public class Title
+    public class Title : ChartElement
     {
-        internal Chart chart;
         private string text = "";
 
         public Title()
@@ -878,9 +823,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public TextOrientation TextOrientation { get; set; }
     }
 
-    public class Series
+    public class Series : ChartElement
     {
-        internal Chart chart;
         internal readonly int yValuesPerPoint;
         private string chartArea = "";
         private Color color = Color.Empty;
