@@ -6,9 +6,9 @@ namespace PelriRel {
 	public partial class SelectMoveForm : Form {
 		internal const int MAX = 6;
 		private Database db;
-		private const int OA_IMAGE = 4;
-		private const int FFT_IMAGE = 5;
-		private const int WV_IMAGE = 6;
+		internal const int OA_IMAGE = 4;
+		internal const int FFT_IMAGE = 5;
+		internal const int WV_IMAGE = 6;
 
 		public class DetailData {
 			public DetailData() {
