@@ -50,7 +50,6 @@ namespace PelriRel {
 			// okBtn
 			// 
 			resources.ApplyResources(this.okBtn, "okBtn");
-			this.okBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okBtn.Name = "okBtn";
 			this.okBtn.UseVisualStyleBackColor = true;
 			this.okBtn.Click += new System.EventHandler(this.okBtn_Click);

@@ -159,8 +159,8 @@ namespace PelriRel {
 		}
 
 		/// <summary>
-		/// Setting DialogResult to None cancels the close that okBtn's DialogResult.OK would cause,
-		/// so every failed check leaves the dialog open.
+		/// okBtn carries no DialogResult; the dialog closes with OK only once every check has
+		/// passed, so every failed check leaves the dialog open.
 		/// </summary>
 		private void okBtn_Click(object sender, EventArgs e) {
 			try {
@@ -257,6 +257,7 @@ namespace PelriRel {
 					p.Y = int.Parse(groupList.Items[i].SubItems[inspectRouteIndex].Text);
 					RouteNos.Add(p);
 				}
+				DialogResult = DialogResult.OK;
 			}
 			catch (Exception ex) {
 				MessageBox.Show(MainForm.ErrorMessageTitle(ex));

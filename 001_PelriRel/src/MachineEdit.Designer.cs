@@ -44,7 +44,6 @@ namespace PelriRel
 			// 
 			// okBtn
 			// 
-			this.okBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
 			resources.ApplyResources(this.okBtn, "okBtn");
 			this.okBtn.Name = "okBtn";
 			this.okBtn.UseVisualStyleBackColor = true;

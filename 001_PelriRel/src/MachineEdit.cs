@@ -61,8 +61,8 @@ namespace PelriRel
 					MessageBox.Show(string.Format(Resources.msgErrorNameLength, 30));
 					machineNameText.SelectAll();
 					machineNameText.Select();
-					// okBtn carries DialogResult.OK, so None keeps the dialog open while the name
-					// is corrected.
+					// okBtn carries no DialogResult; the dialog closes with OK only once the
+					// machine is saved, so it stays open while the name is corrected.
 					DialogResult = DialogResult.None;
 					return;
 				} else if (machineNameText.Text.Length <= 0) {
@@ -86,6 +86,7 @@ namespace PelriRel
 						machineDatum.Memo4 = memoList4.SelectedIndex + 1;
 						machineDatum.Memo5 = memoList5.SelectedIndex + 1;
 						DBMachine.SetMachine(Database.MasterDBPath, pNodeID, machineID, machineDatum);
+						DialogResult = DialogResult.OK;
 					} else {
 						MessageBox.Show(Resources.msgMachineExistent);
 						machineNameText.SelectAll();

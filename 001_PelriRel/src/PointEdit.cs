@@ -72,8 +72,8 @@ namespace PelriRel {
 
     // OKボタンクリック
     private void okBtn_Click(object sender, EventArgs e) {
-      // okBtn carries DialogResult.OK, so the dialog closes after this handler unless a branch
-      // resets it to None. The catch path and a false search also close it.
+      // okBtn carries no DialogResult; the dialog closes with OK only once the point is saved,
+      // so a refused input, the catch path and a false search leave it open.
       try {
         // 始めと終わりの半角、全角スペースを削除
         pointNameText.Text = MainForm.DelSpace(pointNameText.Text);
@@ -103,6 +103,7 @@ namespace PelriRel {
               // Passing the existing pointID makes SetPoint update that row instead of inserting
               // one.
               DBPoint.SetPoint(Database.MasterDBPath, bldgID, pointID, udt);
+              DialogResult = DialogResult.OK;
             }
             else {
               // 測定点の名前が重複しています。

@@ -77,6 +77,7 @@ namespace PelriRel
                     OaDataList = oaDatas,
                 });
             }
+            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -123,16 +123,28 @@ namespace PelriRel.Tests
             }
             Reopen();
             Select("Equipment\\Plant A", "Pump");
-            using (MachineEdit dialog = new MachineEdit(main))
+            // Opened as the menu opens it: a refused name leaves the dialog open with what was typed,
+            // a good one closes it with OK (the tree is reloaded).
+            List<string> seen = new List<string>();
+            bool busy = false;
+            using (Timer timer = new Timer { Interval = 100 })
             {
-                Get<ComboBox>(dialog, "memoList1").SelectedIndex = 7;
-                Assert.Empty(Click(dialog, "okBtn_Click"));
-                Get<TextBox>(dialog, "machineNameText").Text = "Fan";
-                Assert.Equal(new[] { Properties.Resources.msgMachineExistent }, Click(dialog, "okBtn_Click"));
-                Get<TextBox>(dialog, "machineNameText").Text = "Pump 2";
-                Click(dialog, "okBtn_Click");
+                timer.Tick += (s, e) =>
+                {
+                    MachineEdit dialog = Application.OpenForms.OfType<MachineEdit>().SingleOrDefault();
+                    if (busy || dialog == null || Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")) return;
+                    busy = true;
+                    TextBox name = Get<TextBox>(dialog, "machineNameText");
+                    seen.Add(name.Text);
+                    Get<ComboBox>(dialog, "memoList1").SelectedIndex = 7;
+                    name.Text = seen.Count == 1 ? "Fan" : "Pump 2";
+                    if (seen.Count > 2) dialog.Close(); else Get<Button>(dialog, "okBtn").PerformClick();
+                    busy = false;
+                };
+                timer.Start();
+                Assert.Equal(new[] { Properties.Resources.msgMachineExistent }, Click(main, "miEditMachine_Click"));
             }
-            Reopen();
+            Assert.Equal(new[] { "Pump", "Fan" }, seen);
             Assert.Equal(new[] { "Equipment\\Plant A\\Fan", "Equipment\\Plant A\\Pump 2" },
                 Texts(Tree.Nodes).Where(t => t.Count(c => c == '\\') == 2).OrderBy(t => t));
             Assert.Equal("8", env.Sql("SELECT \"MachineMemo1 Label\" FROM MasterMachine WHERE MachineID = 1"));
