@@ -23,6 +23,7 @@ namespace PelriRel
                 {
                     connection.Open();
                     bool result = false;
+                    int machineID = 0;
                     // One transaction spans the whole cascade, so a thrown exception rolls back
                     // every row removed so far. Files already removed from disk by deleteSubDatas
                     // are not restored by the rollback.
@@ -45,13 +46,23 @@ namespace PelriRel
                             }
                             else if (level == 3) //計測点のとき
                             {
+                                using (SQLiteCommand command = new SQLiteCommand("SELECT MachineID FROM MasterPoint WHERE PointID = @1", connection))
+                                {
+                                    command.Parameters.Add(new SQLiteParameter("@1", id));
+                                    machineID = Convert.ToInt32(command.ExecuteScalar());
+                                }
                                 result = deleteSubDatas(id, connection);
                             }
                             // The node's own row is deleted only after its children, so a failed
-                            // child step leaves the node in place.
+                            // child step leaves the node in place. A deleted point's machine then
+                            // gets its PointIDs rebuilt without it.
                             if (result)
                             {
                                 result = deleteOneData(id, level, connection);
+                            }
+                            if (result && level == 3)
+                            {
+                                result = Database.SetPointIDsConnected(machineID, connection);
                             }
                             // Commit runs even when result is false, because the helpers catch
                             // their own exceptions and return false; whatever they deleted before

@@ -174,8 +174,13 @@ namespace PelriRel.Tests
         }
 
         [Fact]
-        public void DeleteMachineWithItsPoints()
+        public void DeletePointThenMachineWithItsPoints()
         {
+            env.Sql("INSERT INTO MasterPoint (PointID, PointName, MachineID, Direction, Editable) VALUES (2, 'Fan', 1, 'V', 1);");
+            Select("Equipment\\Plant A\\Pump\\Motor -H");
+            Click(main, "miDelete_Click");
+            // The machine's PointIDs keep only the point that is left.
+            Assert.Equal("02000000" + new string('0', 280), env.Sql("SELECT hex(PointIDs) FROM MasterMachine WHERE MachineID = 1"));
             Select("Equipment\\Plant A\\Pump");
             Click(main, "miDelete_Click");
             Assert.Equal(new[] { "Equipment", "Equipment\\Plant A" }, Texts(Tree.Nodes));
