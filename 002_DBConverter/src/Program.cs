@@ -6,8 +6,22 @@ namespace DBConverter
     {
         /// <summary>
         /// DBConverter.exe &lt;DSN&gt; &lt;DB-2012 file&gt; converts; DBConverter.exe &lt;DB-2012 file&gt; only updates.
+        /// The databases' errors, which DB2004Database and DB2012Database rethrow, end it with their message and 1.
         /// </summary>
         static int Main(string[] args)
+        {
+            try
+            {
+                return Run(args);
+            }
+            catch (Exception error)
+            {
+                Console.Error.WriteLine(error.Message);
+                return 1;
+            }
+        }
+
+        static int Run(string[] args)
         {
             if (args.Length == 2)
             {

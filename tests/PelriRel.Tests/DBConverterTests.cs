@@ -25,6 +25,8 @@ namespace PelriRel.Tests
                 string script = Path.Combine(repoRoot(), "002_DBConverter", "sample", "db2004.sql");
                 run("psql", "-q -h 127.0.0.1 -p 5439 -U db2004 -d db2004 -v ON_ERROR_STOP=1 -v wave=" + env.Folder + " -f \"" + script + "\"");
 
+                // a DB-2012 file from before dataVersion, which the conversion adds and stamps 2
+                env.Sql("ALTER TABLE MeasuredDataWV DROP COLUMN dataVersion;");
                 string target = Database.MasterDBPath;
                 string printed = runConverter("DB2004 \"" + target + "\"");
                 Assert.Contains(env.Folder + "\\W0002.dat", printed);
@@ -54,7 +56,16 @@ namespace PelriRel.Tests
 
                 Assert.Equal(new[] { "A", "A" }, wv.Select(w => w.Mode));
                 Assert.Equal(wave.Select(f => (double)f), readBigEndianDoubles(wv[0].FolderFile));
+                Assert.Equal("2,2", env.Sql("SELECT group_concat(dataVersion) FROM MeasuredDataWV;"));
             }
+        }
+
+        [Fact]
+        public void AMissingDataSourceEndsWithItsMessageAndExit1()
+        {
+            string printed = runConverter("NOSUCHDSN /tmp/none.db", 1);
+            Assert.Contains("Data source name not found", printed);
+            Assert.DoesNotContain("Unhandled", printed);
         }
 
         [Fact]
@@ -97,13 +108,13 @@ namespace PelriRel.Tests
             return values;
         }
 
-        static string runConverter(string args)
+        static string runConverter(string args, int exitCode = 0)
         {
-            return run("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DBConverter.exe") + "\" " + args);
+            return run("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DBConverter.exe") + "\" " + args, exitCode);
         }
 
-        /// <summary>Runs a program to its end with MONO_IOMAP=all; returns what it printed.</summary>
-        static string run(string program, string args)
+        /// <summary>Runs a program to its end with MONO_IOMAP=all; returns what it printed to stdout and stderr.</summary>
+        static string run(string program, string args, int exitCode = 0)
         {
             ProcessStartInfo info = new ProcessStartInfo(program, args)
             {
@@ -115,8 +126,8 @@ namespace PelriRel.Tests
                 var error = process.StandardError.ReadToEndAsync();
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                Assert.True(process.ExitCode == 0, program + " " + args + "\n" + output + error.Result);
-                return output;
+                Assert.True(process.ExitCode == exitCode, program + " " + args + "\n" + output + error.Result);
+                return output + error.Result;
             }
         }
     }
