@@ -76,8 +76,9 @@ namespace PelriRel {
         /// </summary>
         public Bitmap GetPrintImage() {
             Bitmap bmp      = new Bitmap(this.Width, this.Height);
-            Rectangle rc    = new Rectangle(0, 0, this.Width, this.Height);
-            this.DrawToBitmap(bmp, rc);
+            // Taken from the screen, as the graph windows print: the control must be visible and uncovered.
+            Rectangle rc    = this.RectangleToScreen(new Rectangle(0, 0, this.Width, this.Height));
+            using (Graphics g = Graphics.FromImage(bmp)) g.CopyFromScreen(rc.Location, Point.Empty, rc.Size);
             return bmp;
         }
         #endregion
