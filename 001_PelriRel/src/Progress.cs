@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace PelriRel
@@ -32,10 +33,17 @@ namespace PelriRel
         /// <summary>The worker of the job running now, null when none runs.</summary>
         public static BackgroundWorker BGWorker;
 
+        /// <summary>
+        /// Set from the dialog's own message loop; the job waits for it. ShowDialog disables every form that is
+        /// open when its loop starts (Mono), so a message box the job showed before that could not be answered.
+        /// </summary>
+        private readonly ManualResetEvent looping = new ManualResetEvent(false);
+
         public Progress(int maximum)
         {
             InitializeComponent();
             SetMaximum(maximum);
+            Shown += (s, e) => BeginInvoke((MethodInvoker)(() => looping.Set()));
         }
 
         public void SetMode(ProgressBarStyle style)
@@ -50,6 +58,7 @@ namespace PelriRel
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
+            looping.WaitOne();
             BGWorker = backgroundWorker1;
             WorkerArgs args = (WorkerArgs)e.Argument;
             switch (args.procType)
