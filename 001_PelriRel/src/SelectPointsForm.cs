@@ -48,7 +48,6 @@ namespace PelriRel
             if (points.Count == 0 || points.Count > SelectMoveForm.MAX)
             {
                 MessageBox.Show(string.Format(Properties.Resources.msgSelectPoints, SelectMoveForm.MAX));
-                DialogResult = DialogResult.None;
                 return;
             }
 
