@@ -178,7 +178,7 @@ namespace PelriRel
                         //FFTファイルから各列のデータを読み込み
                         try
                         {
-                            using (BinaryReader fftReader = new BinaryReader(File.Open(FileName, FileMode.Open)))
+                            using (BinaryReader fftReader = new BinaryReader(File.OpenRead(FileName)))
                             {
                                 fftReader.BaseStream.Position = 0;
 
@@ -284,7 +284,7 @@ namespace PelriRel
                         line = Properties.Resources.labelPlantName;
                         for (int c = start; c < end; ++c)
                         {
-                            line += "," + fftDumpDatas[c].PlantName;
+                            line += ",\"" + fftDumpDatas[c].PlantName.Replace("\"", "\"\"") + "\"";
                         }
                         sw.WriteLine(line);
 
@@ -292,7 +292,7 @@ namespace PelriRel
                         line = Properties.Resources.labelMachineName;
                         for (int c = start; c < end; ++c)
                         {
-                            line += "," + fftDumpDatas[c].MachineName;
+                            line += ",\"" + fftDumpDatas[c].MachineName.Replace("\"", "\"\"") + "\"";
                         }
                         sw.WriteLine(line);
 
@@ -300,7 +300,7 @@ namespace PelriRel
                         line = Properties.Resources.labelPointName;
                         for (int c = start; c < end; ++c)
                         {
-                            line += "," + fftDumpDatas[c].PointName;
+                            line += ",\"" + fftDumpDatas[c].PointName.Replace("\"", "\"\"") + "\"";
                         }
                         sw.WriteLine(line);
 
@@ -333,7 +333,7 @@ namespace PelriRel
                         for (int c = start; c < end; ++c)
                         {
 
-                            line += "," + fftDumpDatas[c].Remark;
+                            line += ",\"" + fftDumpDatas[c].Remark.Replace("\"", "\"\"") + "\"";
                         }
                         sw.WriteLine(line);
 

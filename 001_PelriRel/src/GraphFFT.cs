@@ -286,7 +286,7 @@ namespace PelriRel
                     lineNum = Convert.ToInt32(listView1.Items[itemID].SubItems[2].Text);
                 }
 
-                using (BinaryReader bReader = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                using (BinaryReader bReader = new BinaryReader(File.OpenRead(fileName)))
                 {
                     bReader.BaseStream.Position = 0;
 
@@ -562,7 +562,7 @@ namespace PelriRel
                     lineNum = Convert.ToInt32(listView1.Items[listView1.SelectedIndices[idx]].SubItems[2].Text);
                 }
 
-                using (BinaryReader bReader = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                using (BinaryReader bReader = new BinaryReader(File.OpenRead(fileName)))
                 {
                     bReader.BaseStream.Position = 0;
 

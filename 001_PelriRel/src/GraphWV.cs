@@ -284,7 +284,7 @@ namespace PelriRel
 				// 65,536-byte file gives 8,192 samples.
 				lineNum = (int)fI.Length / 8;
 				measureTime = System.Convert.ToDouble(listView1.Items[itemID].SubItems[2].Text);
-				using (BinaryReader br = new BinaryReader(File.Open(wvPath, FileMode.Open)))
+				using (BinaryReader br = new BinaryReader(File.OpenRead(wvPath)))
 				{
 					br.BaseStream.Position = 0;
 					// データの取得とグラフへの追加

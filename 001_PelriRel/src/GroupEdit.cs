@@ -7,8 +7,9 @@ using System.Drawing;
 namespace PelriRel {
 	public partial class GroupEdit : Form {
 		/// <summary>
-		/// Results for the caller, set only when okBtn_Click gets through its checks. RouteNos
-		/// pairs each row as X = point ID and Y = inspection route number.
+		/// Results for the caller: GroupID is the group handed to the constructor, the others are
+		/// set when okBtn_Click gets through its checks. RouteNos pairs each row as X = point ID
+		/// and Y = inspection route number.
 		/// </summary>
 		public int GroupID;
 		public string GroupName;
@@ -34,6 +35,7 @@ namespace PelriRel {
 			groupList.Columns.Add(InspectRoute, 65);
 
 			orderCheck.CheckState = CheckState.Checked;
+			GroupID = groupID;
 			GroupName = groupName;
 			groupNameText.Text = groupName;
 			SetTreeView(db);
@@ -307,7 +309,7 @@ namespace PelriRel {
 		}
 
 		private void groupList_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e) {
-			deleteBtn.Enabled = e.IsSelected;
+			deleteBtn.Enabled = groupList.SelectedItems.Count > 0;
 		}
 
 		/// <summary>再編集対象のグループに含まれる測定点数</summary>

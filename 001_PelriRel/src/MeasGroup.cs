@@ -107,7 +107,7 @@ namespace PelriRel
                     groupId = this.groups[(int)lvItem.Tag].GroupID;
 
                     // 計測グループ名編集のダイアログを開く
-                    using (GroupEdit f = new GroupEdit(this.Db, this, (int)lvItem.Tag, lvItem.Text))
+                    using (GroupEdit f = new GroupEdit(this.Db, this, groupId, lvItem.Text))
                     {
                         // OKボタンが押されたら
                         if (f.ShowDialog() == DialogResult.OK)
@@ -124,6 +124,7 @@ namespace PelriRel
 
                             int logNum = f.PointNum;
                             Progress pgr = new Progress(logNum);
+                            pgr.Dispose();
                             Progress.WorkerArgs _args = new Progress.WorkerArgs();
                             _args.procType = Progress.ProcType.Group;
                             _args.DataNum = logNum;
@@ -190,6 +191,7 @@ namespace PelriRel
 
                         int logNum = f.PointNum;
                         Progress pgr = new Progress(logNum);
+                        pgr.Dispose();
                         Progress.WorkerArgs _args = new Progress.WorkerArgs();
                         _args.procType = Progress.ProcType.Group;
                         _args.DataNum = logNum;

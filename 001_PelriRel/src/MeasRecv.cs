@@ -87,7 +87,7 @@ namespace PelriRel
                     }
                     catch
                     {
-                        break;
+                        continue;
                     }
 
                     ListViewItem lvItem = dataList.Items.Add(dbItem.DataNo.ToString());

@@ -76,15 +76,21 @@ namespace PelriRel
         }
 
         /// <summary>
-        /// The connection is not closed if GetFolder throws, because there is no finally block
-        /// here.
+        /// The connection is closed in the finally block, also when GetFolder throws.
         /// </summary>
         public static bool IsFolderExist(string deviceID, string folderPath)
         {
             PortableDevice device = new PortableDevice(deviceID);
             device.Connect();
-            PDFolder dstFolder = PDMan.GetFolder(device, folderPath);
-            device.Disconnect();
+            PDFolder dstFolder;
+            try
+            {
+                dstFolder = PDMan.GetFolder(device, folderPath);
+            }
+            finally
+            {
+                device.Disconnect();
+            }
 
             return dstFolder != null;
 
@@ -130,18 +136,17 @@ namespace PelriRel
             {
                 device.Connect();
 
-                // Only the name without extension is compared, so "\Data\a.db" deletes the first
-                // file in "\Data" named "a" with any extension.
+                // The whole name is compared, ignoring case, so "\Data\a.db" deletes only "a.db".
                 string folderName = Path.GetDirectoryName(filePath);
                 PDFolder folder = PDMan.GetFolder(device, folderName);
                 if (folder != null)
                 {
-                    string name = Path.GetFileNameWithoutExtension(filePath);
+                    string name = Path.GetFileName(filePath);
                     foreach (PDObject pdObject in folder.Files)
                     {
                         if (pdObject is PDFile)
                         {
-                            if (string.Equals(Path.GetFileNameWithoutExtension(((PDFile)pdObject).Name), name, StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals(((PDFile)pdObject).Name, name, StringComparison.OrdinalIgnoreCase))
                             {
                                 device.DeleteFile((PDFile)pdObject);
                                 break;
@@ -217,17 +222,16 @@ namespace PelriRel
                     return false;
                 }
 
-                // The match uses the destination name, not the source name, and tests whether it
-                // contains the device file's base name. With destination "C:\x\abc_1.wav", a
-                // device file "abc.db" matches, and so does "b.txt".
-                string name = Path.GetFileNameWithoutExtension(dstFilePath);
+                // The device file is the one named by the source path (whole name, ignoring case);
+                // the destination may carry another name, such as "abc_1.cfd" for "abc.cfd".
+                string name = Path.GetFileName(srcFilePath);
                 foreach (PDObject pdObject in folder.Files)
                 {
                     if (pdObject is PDFile)
                     {
-                        string tmp = Path.GetFileNameWithoutExtension(((PDFile)pdObject).Name);
+                        string tmp = ((PDFile)pdObject).Name;
 
-                        if (name.Contains(tmp))
+                        if (string.Equals(tmp, name, StringComparison.OrdinalIgnoreCase))
                         {
                             // Only the first matching file in enumeration order is downloaded.
                             device.DownloadFile((PDFile)pdObject, dstFilePath, device);
@@ -337,10 +341,9 @@ namespace PelriRel
                     {
                         if (pdObject.Name.StartsWith(fileName, true, System.Globalization.CultureInfo.CurrentCulture))
                         {
-                            // The returned path ends with the searched prefix, not the actual file
-                            // name, so searching "log" that finds "log2023.txt" in "\A" gives
-                            // "\A\log".
-                            return currentPath + "\\" + fileName;
+                            // The returned path ends with the file's own name, so searching "log"
+                            // that finds "log2023.txt" in "\A" gives "\A\log2023.txt".
+                            return currentPath + "\\" + pdObject.Name;
                         }
                     }
                     else if (pdObject is PDFolder)
@@ -400,7 +403,7 @@ namespace PelriRel
                         // conditionName is empty.
                         if (pdObject.Name.StartsWith(fileName, true, System.Globalization.CultureInfo.CurrentCulture) && currentPath.IndexOf(conditionName, StringComparison.OrdinalIgnoreCase) >= 0) 
                         {
-                            return currentPath + "\\" + fileName;
+                            return currentPath + "\\" + pdObject.Name;
                         }
                     }
                     else if (pdObject is PDFolder)
@@ -425,14 +428,21 @@ namespace PelriRel
 
         /// <summary>
         /// This connection is separate from the one ConditionFindFile opens for the same device,
-        /// and it is not closed if the search throws.
+        /// and it is closed in the finally block, also when the search throws.
         /// </summary>
         public static bool IsFileExist(string deviceID, string fileName, string conditionName)
         {
             PortableDevice device = new PortableDevice(deviceID);
             device.Connect();
-            string found = ConditionFindFile(deviceID, fileName, conditionName);
-            device.Disconnect();
+            string found;
+            try
+            {
+                found = ConditionFindFile(deviceID, fileName, conditionName);
+            }
+            finally
+            {
+                device.Disconnect();
+            }
 
             return !string.IsNullOrEmpty(found);
         }
@@ -451,7 +461,7 @@ namespace PelriRel
                     {
                         if (pdObject.Name.StartsWith(fileName, true, System.Globalization.CultureInfo.CurrentCulture))
                         {
-                            return currentPath + "\\" + fileName;
+                            return currentPath + "\\" + pdObject.Name;
                         }
                     }
                     else if (pdObject is PDFolder)

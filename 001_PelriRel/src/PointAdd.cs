@@ -106,10 +106,10 @@ namespace PelriRel {
                 // 測定点を追加しました。
                 MessageBox.Show(Properties.Resources.msgDataAdded);
                 isUpdated = true;
+                ++pointNum;
               }
               // OK has no DialogResult here, so the dialog stays open for the next point until the
               // count reaches 36.
-              ++pointNum;
               if(pointNum >= 36){
                 // Maksimum nombre de points est : 36 
                 MessageBox.Show(string.Format(Properties.Resources.msgExceedMaxPointNum, 36));

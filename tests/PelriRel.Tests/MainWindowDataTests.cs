@@ -126,8 +126,8 @@ namespace PelriRel.Tests
                 }));
                 string[] lines = File.ReadAllLines(Path.Combine(env.Folder, "dump." + MainForm.csvExt));
                 Assert.Equal(10 + 12800, lines.Length);
-                Assert.EndsWith(",Plant A,Plant A", lines[0]);
-                Assert.EndsWith(",DE,NDE", lines[2]);
+                Assert.EndsWith(",\"Plant A\",\"Plant A\"", lines[0]);
+                Assert.EndsWith(",\"DE\",\"NDE\"", lines[2]);
                 Assert.EndsWith(",800,800", lines[8]);
                 Assert.Equal(",1.000000,2.000000", lines[10 + 80]);
                 Assert.Equal(",,", lines[10 + 800]);

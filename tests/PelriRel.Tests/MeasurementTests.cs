@@ -103,8 +103,9 @@ namespace PelriRel.Tests
                 Assert.Equal(File.ReadAllBytes(iface), File.ReadAllBytes(Path.Combine(dev, "Data", "interface.db")));
 
                 File.Delete(iface);
+                File.WriteAllText(Path.Combine(dev, "Data", "face.txt"), "not the DB");
                 MainForm.IsSyncToPcDone = false;
-                // sync to PC, then FileSearch finds both records' files on the device (no message)
+                // sync to PC copies interface.db, not face.txt; then FileSearch finds both records' files on the device (no message)
                 Assert.Empty(Click(form, "miSyncToPC_Click"));
                 Assert.True(MainForm.IsSyncToPcDone);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(dev, "Data", "interface.db")), File.ReadAllBytes(iface));
@@ -180,11 +181,13 @@ namespace PelriRel.Tests
                 Database.GetInspectRoute(Database.MasterDBPath, 1, out route);
                 Assert.Equal(points.Select((p, i) => new Point(p, i + 1)), route.OrderBy(p => p.Y));
 
-                // Edit: the first point removed, the rest numbered again
+                // Edit (the dialog gets the group's ID): the first point removed, the rest numbered again
+                int editedId = 0;
                 OnShown<MeasGroup>(groups =>
                 {
                     OnShown<GroupEdit>(edit =>
                     {
+                        editedId = edit.GroupID;
                         Get<ListView>(edit, "groupList").Items[0].Selected = true;
                         Click(edit, "deleteBtn_Click");
                         Get<Button>(edit, "okBtn").PerformClick();
@@ -195,6 +198,7 @@ namespace PelriRel.Tests
                 Click(main, "miGroups_Click");
                 Database.GetInspectRoute(Database.MasterDBPath, 1, out route);
                 Assert.Equal(new[] { new Point(points[1], 1), new Point(points[2], 2) }, route.OrderBy(p => p.Y));
+                Assert.Equal(1, editedId);
                 Assert.Equal("Route 1|1", env.Sql("SELECT GroupName, COUNT(*) FROM MasterGroup;"));
             }
         }
