@@ -61,13 +61,13 @@ namespace PelriRel
 
 			// Example: a ratio of 200 runs as stage one at 20 and stage two at 200 / 20 = 10.
 			// Stage two's filter length comes from the full ratio's index. Integer division drops
-			// any remainder, so 50 runs as 20 × 2.
+			// any remainder, so 50 runs as 20 × 2, and 21 to 39 run as stage one alone.
 			if (lLo > lHi)
 			{
 				theRatio1 = lHi;
 				theEnable1 = true;
 				theRatio2 = lLo / lHi;
-				theEnable2 = true;
+				theEnable2 = theRatio2 > 1;
 
 				theCoefficients1 = GetCoefficients(theRatio1, theSupportedTapCounts[GetDecimationRatioIndex(lHi)]);
 				theCoefficients2 = GetCoefficients(theRatio2, theSupportedTapCounts[theRatioIndex]);
@@ -123,7 +123,7 @@ namespace PelriRel
 				lRatio1 = lHi;
 				lEnable1 = true;
 				lRatio2 = lLo / lHi;
-				lEnable2 = true;
+				lEnable2 = lRatio2 > 1;
 
 				lCount1 = theSupportedTapCounts[GetDecimationRatioIndex(lHi)];
 				lCount2 = theSupportedTapCounts[lRatioIndex];

@@ -104,11 +104,11 @@ namespace PelriRel
 
         /// <summary>
         /// Rounds a maximum up to the next value with one significant digit, for example 0.034 to
-        /// 0.04 and 347 to 400. A maximum of zero stays zero.
+        /// 0.04 and 347 to 400. A maximum of zero or below gives zero, the axes' minimum.
         /// </summary>
         public static double CalcYMax(double maxValue)
         {
-            if (maxValue == 0)
+            if (maxValue <= 0)
             {
                 return 0;
             }
@@ -119,7 +119,6 @@ namespace PelriRel
             // by tenScale undoes the shift after the leading digit is bumped.
             if (maxValue < 1)
             {
-                // A negative input never reaches 1, so this loop only ends for positive values.
                 while (temp < 1)
                 {
                     temp *= 10;

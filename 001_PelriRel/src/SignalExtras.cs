@@ -33,11 +33,11 @@ namespace PelriRel
                     ComplexHPF(
                     SignalExtras.FFT(aSignal.Data, 0, length, SignalExtras.WindowEnum.Rectangular), k_hp), hz_per_bin, aNumIntegrations)),
                     (aScale / length)));
-                // Writes back Count values but the result holds only Count - 1, so the final index
-                // is outside lResult.
+                // Writes back Count values; the result holds Count - 1, so the final point repeats
+                // the last one.
                 for (int i = 0, count = aSignal.Data.Count; i < count; i++)
                 {
-                    aSignal.Data[i].YValues[0] = lResult[i];
+                    aSignal.Data[i].YValues[0] = lResult[Math.Min(i, length - 1)];
                 }
 
                 // Domain only moves on a recognised count; other combinations leave the label
@@ -121,8 +121,9 @@ namespace PelriRel
                 x = aComplexSpectrum[(i * 2) + 0] / lDiv;
                 y = aComplexSpectrum[(i * 2) + 1] / lDiv;
 
-                // One pass is division by jω, i.e. (x, y) to (-y, x) after scaling; two passes is
-                // division by -ω², i.e. negation. Other counts only scale.
+                // One pass is division by jω, i.e. (x, y) to (-y, x) after scaling, and (y, -x) for
+                // the mirrored negative frequency; two passes is division by -ω², i.e. negation.
+                // Other counts only scale.
                 switch (aNumIntegrations)
                 {
                     case 1:
@@ -143,8 +144,8 @@ namespace PelriRel
                     switch (aNumIntegrations)
                     {
                         case 1:
-                            aComplexSpectrum[(aComplexSpectrum.Length - (i * 2)) + 0] = -y;
-                            aComplexSpectrum[(aComplexSpectrum.Length - (i * 2)) + 1] = x;
+                            aComplexSpectrum[(aComplexSpectrum.Length - (i * 2)) + 0] = y;
+                            aComplexSpectrum[(aComplexSpectrum.Length - (i * 2)) + 1] = -x;
                             break;
                         case 2:
                             aComplexSpectrum[(aComplexSpectrum.Length - (i * 2)) + 0] = -x;
@@ -158,15 +159,15 @@ namespace PelriRel
 
 
         /// <summary>
-        /// Sums real and imaginary parts; after inverse transforms of symmetric spectra the
-        /// imaginary part should be near zero.
+        /// Takes the real parts; after inverse transforms of symmetric spectra the imaginary part
+        /// should be near zero.
         /// </summary>
         public static double[] ComplexTimeDomainToRealTimeDomain(double[] aComplexTimeDomain)
         {
             double[] lResult = new double[aComplexTimeDomain.Length / 2];
             for (int i = 0; i < lResult.Length; i++)
             {
-                lResult[i] = aComplexTimeDomain[(i * 2) + 0] + aComplexTimeDomain[(i * 2) + 1];
+                lResult[i] = aComplexTimeDomain[(i * 2) + 0];
             }
             return lResult;
         }
@@ -293,7 +294,7 @@ namespace PelriRel
                 case WindowEnum.FlatTop:
                     // The five-term flat-top sum is divided by a constant that brings its average
                     // gain near 1 for amplitude readings.
-                    lResult = (0.21557894349098206 - 0.41663157939910889 * Math.Cos(2.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.27726316452026367 * Math.Cos(4.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.083578944206237793 * Math.Cos(6.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.0069473679177463055 * Math.Cos(8.0 * 3.1415926535897931 * (double)aIndex / (double)aSize)) / 0.2199999988079071;
+                    lResult = (0.21557894349098206 - 0.41663157939910889 * Math.Cos(2.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.27726316452026367 * Math.Cos(4.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) - 0.083578944206237793 * Math.Cos(6.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.0069473679177463055 * Math.Cos(8.0 * 3.1415926535897931 * (double)aIndex / (double)aSize)) / 0.2199999988079071;
                     break;
             }
             return lResult;

@@ -250,6 +250,11 @@ namespace PelriRel
                             {
                                 data[i + offset] = newdata[i];
                             }
+                            // The point list grows to mLength, spaced like its last two points.
+                            for (int i = aSignal.Data.Count; i < mLength; i++)
+                            {
+                                aSignal.Data.AddXY(2 * aSignal.Data[i - 1].XValue - aSignal.Data[i - 2].XValue, 0);
+                            }
                             GraphUtil.Copy(data, aSignal.Data);
                             // Forward then inverse with 1/N scaling returns the zero-padded data
                             // almost unchanged.
@@ -299,9 +304,9 @@ namespace PelriRel
                 {
                     EndBin = (length / 2) - 1;
                 }
-                // Mirror bins are placed one lower than the exact conjugate position length - k.
-                int NegEndBin = (length - EndBin) - 1;
-                int NegStartBin = (length - StartBin) - 1;
+                // Mirror bins sit at the conjugate position length - k.
+                int NegEndBin = length - EndBin;
+                int NegStartBin = length - StartBin;
 
                 int spectrumLength = x.Length / 2;
 
@@ -316,12 +321,12 @@ namespace PelriRel
                         x[idx + 1] = 0;
                     }
                 }
-                // The inverse is scaled by Count, one more than the transform length.
-                double[] X = FlatComplexToRealTimeDomain(SignalExtras.ScaleArray(SignalExtras.ComplexIFFT(x), (1 / (double)aSignal.Data.Count)));
-                // Only the transformed samples are written; the final point keeps its old value.
-                for (int i = 0, count = length; i < count; i++)
+                // The inverse is scaled by the transform length.
+                double[] X = FlatComplexToRealTimeDomain(SignalExtras.ScaleArray(SignalExtras.ComplexIFFT(x), (1 / (double)length)));
+                // The final point, outside the transform, repeats the last filtered sample.
+                for (int i = 0, count = aSignal.Data.Count; i < count; i++)
                 {
-                    aSignal.Data[i].YValues[0] = X[i];
+                    aSignal.Data[i].YValues[0] = X[Math.Min(i, length - 1)];
                 }
             }
             else
@@ -336,7 +341,7 @@ namespace PelriRel
             double[] lResult = new double[aComplexTimeDomain.Length / 2];
             for (int i = 0; i < lResult.Length; i++)
             {
-                lResult[i] = aComplexTimeDomain[(i * 2) + 0] + aComplexTimeDomain[(i * 2) + 1];
+                lResult[i] = aComplexTimeDomain[(i * 2) + 0];
             }
             return lResult;
         }

@@ -37,8 +37,7 @@ namespace PelriRel
         }
 
         /// <summary>
-        /// Running difference of input over the interval; lagValue accumulates every scaled input,
-        /// not just the previous one.
+        /// Running difference of input over the interval; lagValue holds the previous scaled input.
         /// </summary>
         public static void Differentiate(DataPointCollection AInput, double AInterval, double AScale)
         {
@@ -50,7 +49,7 @@ namespace PelriRel
             {
                 U = AInput[i].YValues[0] / interval;
                 AInput[i].YValues[0] = (U - lagValue) / AScale;
-                lagValue += U;
+                lagValue = U;
             }
         }
     }

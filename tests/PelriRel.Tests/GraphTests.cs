@@ -187,6 +187,24 @@ namespace PelriRel.Tests
         }
 
         [Fact]
+        public void VelocityWaveformIsTheIntegralOfTheAcceleration()
+        {
+            using (MainForm main = OpenPoint(1, out TreeNode node, out ListView list))
+            {
+                OpenGraph<GraphWV>(main, node, Item(list, "WV V", 6, 1), graph =>
+                {
+                    // 0.5 G sin(wt) at 50 Hz gives -0.5 * 9810 / w cos(wt) mm/s.
+                    Series wave = Get<Chart>(graph, "chart1").Series[0];
+                    double w = 2 * Math.PI * 50;
+                    foreach (int i in new[] { 100, 203, 517 })
+                    {
+                        Assert.Equal(-0.5 * 9810 / w * Math.Cos(w * i / 1024), wave.Points[i].YValues[0], 1e-6);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void SpectrumDeletedInTheGraphLeavesThePointList()
         {
             using (MainForm main = OpenPoint(1, out TreeNode node, out ListView list))
@@ -287,6 +305,45 @@ namespace PelriRel.Tests
                 Assert.Equal(1000.0, area.AxisX.PixelPositionToValue(right), 6);
                 Assert.Equal(100.0, area.AxisX.PixelPositionToValue(area.AxisX.ValueToPixelPosition(max.XValue)), 6);
             }
+        }
+
+        /// <summary>Rules of the graphs' signal routines that the test records reach no other way.</summary>
+        [Fact]
+        public void SignalRoutinesKeepTheirRules()
+        {
+            // A maximum below zero ends at zero.
+            double yMax = 1;
+            System.Threading.Thread max = new System.Threading.Thread(() => yMax = GraphUtil.CalcYMax(-3.2)) { IsBackground = true };
+            max.Start();
+            Assert.True(max.Join(5000));
+            Assert.Equal(0.0, yMax);
+            // A waveform as GraphWV builds it: n samples at n a second, and the last once more.
+            Func<int, Func<int, double>, SignalData> wave = (n, y) =>
+            {
+                Series s = new Series("w", 1);
+                for (int i = 0; i <= n; i++) s.Points.AddXY(i, y(Math.Min(i, n - 1)));
+                return new SignalData { SampleRate = n, DomainType = SignalData.SignalDomainTypes.Acceleration, Data = s.Points };
+            };
+            Func<int, double> tone = i => Math.Cos(2 * Math.PI * 8 * i / 64);
+            // Integration writes every point, the last one too.
+            SignalData sd = wave(64, tone);
+            Assert.True(SignalFunctions.Velocity(sd, 1, 1));
+            Assert.Equal(SignalData.SignalDomainTypes.Velocity, sd.DomainType);
+            // A tone on the band's first bin passes whole.
+            sd = wave(64, tone);
+            Assert.True(SignalFunctions.BandFilter2(sd, 8, 16));
+            Assert.All(Enumerable.Range(0, 64), i => Assert.Equal(tone(i), sd.Data[i].YValues[0], 1e-9));
+            Assert.Equal(new[] { 3.0 }, SignalFunctions.FlatComplexToRealTimeDomain(new[] { 3.0, 1.0 }));
+            Assert.Equal(new[] { 3.0 }, SignalExtras.ComplexTimeDomainToRealTimeDomain(new[] { 3.0, 1.0 }));
+            // A derivative is the first difference.
+            sd = wave(3, i => i);
+            SignalFunctionsHelper.Differentiate(sd.Data, 1, 1);
+            Assert.Equal(new[] { 0.0, 1, 1, 0 }, Enumerable.Range(0, 4).Select(i => sd.Data[i].YValues[0]));
+            // The flat-top window peaks at the sum of its coefficients, 1, over 0.22.
+            Assert.Equal(1.0, SignalExtras.Window(SignalExtras.WindowEnum.FlatTop, 8, 16) * 0.22, 1e-6);
+            // A ratio of 30 decimates in stage one alone; a constant stays constant.
+            sd = wave(FIRDecimator.NeededSamples(30, 10), i => 1.0);
+            Assert.All(new FIRDecimator(30).Process(sd.Data, 10), v => Assert.Equal(1.0, v, 1e-9));
         }
     }
 }
