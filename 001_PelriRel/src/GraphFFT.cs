@@ -1255,11 +1255,11 @@ namespace PelriRel
         }
 
         /// <summary>
-        /// On leaving, an empty or zero value is replaced by maxY1 at the current zoom step.
+        /// On leaving, an empty, lone "." or zero value is replaced by maxY1 at the current zoom step.
         /// </summary>
         private void maxY1text_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(this.maxY1text.Text) || Convert.ToDouble(this.maxY1text.Text) == 0)
+            if (string.IsNullOrEmpty(this.maxY1text.Text) || this.maxY1text.Text == "." || Convert.ToDouble(this.maxY1text.Text) == 0)
             {
                 double max = maxY1 * GraphUtil.YZoomRate[this.vScrollBar1.Value];
                 this.maxY1text.Text = max.ToString(GraphUtil.MakeFormat2(max));
@@ -1627,16 +1627,15 @@ namespace PelriRel
 
                 //移動ポイント選択フォーム用意
                 //移動先決定
+                int point;
                 using (SelectMoveForm sltPointFrm = new SelectMoveForm(this.selectPointID))
                 {
                     if (sltPointFrm.ShowDialog(this) == DialogResult.OK)
                     {
-                        int point = sltPointFrm.SelectPointID;
+                        point = sltPointFrm.SelectPointID;
                         // Choosing the current point again ends the move without any database
-                        // change.
-                        if (this.selectPointID != point)
-                            this.selectPointID = point;
-                        else
+                        // change. The window stays on its own point, whatever the target.
+                        if (this.selectPointID == point)
                             return;
                     }
                     else
@@ -1652,7 +1651,7 @@ namespace PelriRel
                 }
 
                 // 時相データを移動
-                if (DBMeasData.UpdateFFTData(Database.MasterDBPath, fftData.FFTDataID, this.selectPointID))
+                if (DBMeasData.UpdateFFTData(Database.MasterDBPath, fftData.FFTDataID, point))
                 {
                     // The row maps to its record through fftDatasIndex; the rows after it map one lower.
                     int row = listView1.SelectedItems[0].Index;

@@ -823,7 +823,7 @@ namespace PelriRel
 		{
 			// GraphUtil.calcMaxY()で算出した表示最大値に倍率を乗じる
 			// グラフラベルのYの桁数を最適化
-			maxY2text.Text = (this.maxY2 * GraphUtil.YZoomRate[e.NewValue]).ToString( GraphUtil.MakeFormat2( this.maxY2 ) );
+			maxY2text.Text = (this.maxY2 * GraphUtil.YZoomRate[e.NewValue]).ToString( GraphUtil.MakeFormat2( this.maxY2 * GraphUtil.YZoomRate[e.NewValue] ) );
 			this.changeYRate(this.maxY2text);
 		}
 
@@ -939,9 +939,6 @@ namespace PelriRel
 				// 現在の試験点と同一か確認する（同一点ではない場合のみ下行へ
 				// selectPointIDがOAGraphへ渡されたtreeNodeから作成したためPointIDが格納されている)
 				if( this.selectPointID != selPointID ){
-					// 表示中の試験点に次同PointIDをセットする---＞ 点移動した時に削除されているかのチェック時に比較するため
-					this.selectPointID = selPointID;
-
 					// 選択されている行のTagから値「OADataID」を取得
 					OAData oaData = (OAData)this.listView1.SelectedItems[0].Tag;
 					if( oaData == null ){
@@ -949,7 +946,7 @@ namespace PelriRel
 					}
 					
 					// 取得した値をキーにデータベースからOAの測定データを試験点IDと共に移動
-					if (DBMeasData.UpdateOAData(Database.MasterDBPath, oaData.OADataID, this.selectPointID))
+					if (DBMeasData.UpdateOAData(Database.MasterDBPath, oaData.OADataID, selPointID))
 					{
 						// リストビューから削除
 						this.oaDatas.Remove(this.oaDatas[this.listView1.SelectedItems[0].Index]);

@@ -319,7 +319,7 @@ namespace PelriRel {
         }
         private void vScrollBar2_Scroll(object sender, ScrollEventArgs e) {
             double newVal = maxY2 * GraphUtil.YZoomRate[e.NewValue];
-            maxY2text.Text = newVal.ToString(GraphUtil.MakeFormat2(maxY2));
+            maxY2text.Text = newVal.ToString(GraphUtil.MakeFormat2(newVal));
             this.changeYRate(maxY2text);
         }
         #endregion

@@ -1385,15 +1385,15 @@ namespace PelriRel
 			if (MessageBox.Show(this, Properties.Resources.msgMoveMeasDataConfirm, "", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
 			{
 				bool isPointChanged = false;
+				int selectedPointID = 0;
 				using (SelectMoveForm form = new SelectMoveForm(selectPointID))
 				{
 					if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
 					{
-						int selectedPointID = form.SelectPointID;
+						selectedPointID = form.SelectPointID;
 						// Nothing is moved if the dialog is cancelled or the same point is chosen.
 						if (this.selectPointID != selectedPointID)
 						{
-							this.selectPointID = selectedPointID;
 							isPointChanged = true;
 						}
 					}
@@ -1410,7 +1410,7 @@ namespace PelriRel
 					return;
 				}
 
-				if (DBMeasData.UpdateWVData(Database.MasterDBPath, dataMoveWV.WVDataID, selectPointID))
+				if (DBMeasData.UpdateWVData(Database.MasterDBPath, dataMoveWV.WVDataID, selectedPointID))
 				{
 					// The row maps to its record through wvDatasIndex; the rows after it map one lower.
 					int row = listView1.SelectedItems[0].Index;

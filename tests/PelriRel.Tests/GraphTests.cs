@@ -128,6 +128,17 @@ namespace PelriRel.Tests
             WhenShown(inspect, () => main.OpenGraph(node, item.ImageIndex, (int)item.Tag));
         }
 
+        /// <summary>Moves the graph's selected record to Pt2 through its context menu and SelectMoveForm.</summary>
+        private static void MoveToPt2(Form graph)
+        {
+            WhenShown<SelectMoveForm>(move =>
+            {
+                TreeView tree = Get<TreeView>(move, "treeView1");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0].Nodes[1];
+                Get<Button>(move, "okBtn").PerformClick();
+            }, () => MainWindowTests.Click(graph, "miDataMove_Click"));
+        }
+
         [Fact]
         public void OATrendOpensFromThePointList()
         {
@@ -231,16 +242,51 @@ namespace PelriRel.Tests
             {
                 OpenGraph<GraphWV>(main, node, Item(list, "WV A", 6, 2), graph =>
                 {
-                    WhenShown<SelectMoveForm>(move =>
-                    {
-                        TreeView tree = Get<TreeView>(move, "treeView1");
-                        tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0].Nodes[1];
-                        Get<Button>(move, "okBtn").PerformClick();
-                    }, () => MainWindowTests.Click(graph, "miDataMove_Click"));
+                    MoveToPt2(graph);
                     Assert.Equal(new[] { 1, 2 }, Get<List<Database.WVData>>(graph, "wvDatas").Select(d => d.WVDataID));
                 });
                 Item(list, "WV A", 6, 1);
                 Assert.Equal("2", env.Sql("SELECT PointID FROM MeasuredDataWV WHERE WVDataID = 3"));
+            }
+        }
+
+        [Fact]
+        public void TwoRecordsMovedInTurnToOnePointBothGoThere()
+        {
+            using (MainForm main = OpenPoint(1, out TreeNode node, out ListView list))
+            {
+                Action<Form> moveTwice = graph =>
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Get<ListView>(graph, "listView1").Items[0].Selected = true;
+                        MoveToPt2(graph);
+                    }
+                };
+                OpenGraph<GraphOA>(main, node, Item(list, "OA A", 4, 2), moveTwice);
+                OpenGraph<GraphFFT>(main, node, Item(list, "FFT A", 5, 2), moveTwice);
+                OpenGraph<GraphWV>(main, node, Item(list, "WV A", 6, 2), moveTwice);
+            }
+            Assert.Equal("2,2,2,2,2,2", env.Sql("SELECT group_concat(PointID) FROM (SELECT PointID FROM MeasuredDataOA WHERE OADataID IN (1, 2)"
+                + " UNION ALL SELECT PointID FROM MeasuredDataFFT WHERE Mode = 'A' UNION ALL SELECT PointID FROM MeasuredDataWV WHERE Mode = 'A')"));
+        }
+
+        [Fact]
+        public void SpectrumYMaximumLeftAsALonePointIsRefilled()
+        {
+            using (MainForm main = OpenPoint(1, out TreeNode node, out ListView list))
+            {
+                OpenGraph<GraphFFT>(main, node, Item(list, "FFT A", 5, 2), graph =>
+                {
+                    // With no row selected the box is not rewritten as it is edited, so Delete can
+                    // leave "." in it.
+                    Get<ListView>(graph, "listView1").SelectedItems.Clear();
+                    TextBox maxY = Get<TextBox>(graph, "maxY1text");
+                    maxY.Text = ".";
+                    MainWindowTests.Click(graph, "maxY1text_Leave");
+                    // Refilled from the automatic maximum, which is 0 with nothing drawn.
+                    Assert.Equal(0.0, double.Parse(maxY.Text));
+                });
             }
         }
 
