@@ -127,8 +127,7 @@ namespace PelriRel
                                     // A new machine has no points yet, so the point is inserted
                                     // directly without a lookup.
                                     Database.PointData dataP = new Database.PointData();
-                                    // Unlike importPoint, this path inserts the point even when
-                                    // direction is empty.
+                                    // An empty direction is stored as it is, as in importPoint.
                                     dataP.Direction = direction;
                                     dataP.Editable = 0;
                                     dataP.Memo1 = 1;
@@ -299,25 +298,21 @@ namespace PelriRel
                         // A matching row means the point already exists and nothing is written.
                         if (!reader.Read())
                         {
-                            // When direction is empty and no match is found, no point is created
-                            // and the method still returns true.
-                            if (direction != "")
-                            {
-                                //測定点マスターが未登録なら測定点IDは無視して登録
-                                Database.PointData data = new Database.PointData();
-                                data.Direction = direction;
-                                data.Editable = 0;
-                                data.Memo1 = 1;
-                                data.Memo2 = 2;
-                                data.Memo3 = 3;
-                                data.Memo4 = 4;
-                                data.Memo5 = 5;
-                                data.Name = pointName;
+                            // As on the new-machine path, an empty direction is stored as it is.
+                            //測定点マスターが未登録なら測定点IDは無視して登録
+                            Database.PointData data = new Database.PointData();
+                            data.Direction = direction;
+                            data.Editable = 0;
+                            data.Memo1 = 1;
+                            data.Memo2 = 2;
+                            data.Memo3 = 3;
+                            data.Memo4 = 4;
+                            data.Memo5 = 5;
+                            data.Name = pointName;
 
-                                // Point ID 0 asks SetPointConnected to number a new point.
-                                if (DBPoint.SetPointConnected(machineID, 0, data, connection) == 0)
-                                    return false;
-                            }
+                            // Point ID 0 asks SetPointConnected to number a new point.
+                            if (DBPoint.SetPointConnected(machineID, 0, data, connection) == 0)
+                                return false;
                         }
                     }
                 }

@@ -99,9 +99,10 @@ namespace PelriRel
             }
             catch
             {
-                // On an exception the message is shown and the incoming machineID is returned, so
-                // on failure a new insert gives 0 but an update gives the unchanged ID.
+                // On an exception the message is shown and 0 is returned, for an update as for an
+                // insert.
                 MessageBox.Show(Properties.Resources.msgDBErrorMachineWrite, Properties.Resources.msgDatabaseError);
+                machineID = 0;
             }
             // Otherwise this is SetMachineConnected's result, which is 0 when it failed.
             return machineID;

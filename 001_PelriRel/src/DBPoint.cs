@@ -23,14 +23,14 @@ namespace PelriRel
             System.Data.SQLite.SQLiteConnection givenConnection)
         {
             data = null;
-            // When givenConnection is supplied it is used as is, and it is not opened or closed
-            // here. The using block still disposes it when this method returns, so a caller cannot
-            // go on using it afterwards.
-            using (System.Data.SQLite.SQLiteConnection connection
+            // When givenConnection is supplied it is used as is: it is not opened, closed or
+            // disposed here, so the caller can go on using it afterwards.
+            using (System.Data.SQLite.SQLiteConnection ownConnection
                 = (givenConnection == null)
                 ? new System.Data.SQLite.SQLiteConnection("Data Source = " + dbPath)
-                : givenConnection)
+                : null)
             {
+                System.Data.SQLite.SQLiteConnection connection = ownConnection ?? givenConnection;
                 using (System.Data.SQLite.SQLiteCommand command = new System.Data.SQLite.SQLiteCommand())
                 {
                     try
@@ -90,8 +90,7 @@ namespace PelriRel
         /// <summary>
         /// Opens its own connection and hands the work to SetPointConnected. It returns the point's
         /// ID, the newly assigned ID for an insert, or 0 when SetPointConnected fails or refuses
-        /// the insert. If the connection cannot be opened, the pointID that was passed in is
-        /// returned.
+        /// the insert or the connection cannot be opened.
         /// </summary>
         public static int SetPoint(string dbPath, int machineID, int pointID, Database.PointData data)
         {
@@ -111,6 +110,7 @@ namespace PelriRel
                     MessageBox.Show(
                         Properties.Resources.msgDBErrorPointWrite,
                         Properties.Resources.msgDatabaseError);
+                    pointID = 0;
                 }
             }
 
@@ -196,14 +196,14 @@ namespace PelriRel
                         // Insert new point data with the new ID
                         try
                         {
-                            command.CommandText = "INSERT INTO MasterPoint (PointID,PointName,PointID,MachineID,Direction,";
+                            command.CommandText = "INSERT INTO MasterPoint (PointID,PointName,PointNo,MachineID,Direction,";
                             command.CommandText += "'PointMemo1 Label','PointMemo2 Label','PointMemo3 Label',";
                             command.CommandText += "'PointMemo4 Label','PointMemo5 Label',Editable) ";
                             command.CommandText += " VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11)";
 
                             command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@1", data.PointID));
                             command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@2", data.Name));
-                            command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@3", pointID));
+                            command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@3", data.PointNo));
                             command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@4", machineID));
                             command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@5", data.Direction));
                             command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@6", data.Memo1));
@@ -320,7 +320,7 @@ namespace PelriRel
                             data.PointID = pointID;
                             data.Editable = 0;
                             // Unlike SetPointConnected, a new point here also gets PointNo set
-                            // from the strDummy resource.
+                            // from the strDummy resource, and the insert below stores it.
                             data.PointNo = Properties.Resources.strDummy;
                         }
                     }
@@ -333,14 +333,14 @@ namespace PelriRel
                 // Insert new point data with the new ID
                 try
                 {
-                    command.CommandText = "INSERT INTO MasterPoint (PointID,PointName,PointID,MachineID,Direction,";
+                    command.CommandText = "INSERT INTO MasterPoint (PointID,PointName,PointNo,MachineID,Direction,";
                     command.CommandText += "'PointMemo1 Label','PointMemo2 Label','PointMemo3 Label',";
                     command.CommandText += "'PointMemo4 Label','PointMemo5 Label',Editable) ";
                     command.CommandText += " VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11)";
 
                     command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@1", data.PointID));
                     command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@2", data.Name));
-                    command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@3", pointID));
+                    command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@3", data.PointNo));
                     command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@4", machineID));
                     command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@5", data.Direction));
                     command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@6", data.Memo1));

@@ -91,15 +91,16 @@ namespace PelriRel.Tests
         {
             using (TestEnv env = new TestEnv())
             {
-                env.Sql(tree);
+                // a point without a direction, on a machine that the import has made by then
+                env.Sql(tree + "INSERT INTO MasterPoint (PointID,PointName,MachineID,Direction) VALUES (3,'Top',1,'');");
                 string csv = Path.Combine(env.Folder, "tree.csv");
-                runProgress(new Progress.WorkerArgs { procType = Progress.ProcType.Export, Name = Database.MasterDBPath, Name2 = csv, DataNum = 6 });
-                Assert.Equal(new[] { "Plant A,Pump,DE,H", "Plant A,Pump,NDE,V", "Plant A,Fan,,", "Plant B,,," }, File.ReadAllLines(csv));
+                runProgress(new Progress.WorkerArgs { procType = Progress.ProcType.Export, Name = Database.MasterDBPath, Name2 = csv, DataNum = 7 });
+                Assert.Equal(new[] { "Plant A,Pump,DE,H", "Plant A,Pump,NDE,V", "Plant A,Pump,Top,", "Plant A,Fan,,", "Plant B,,," }, File.ReadAllLines(csv));
                 List<string> before = treeLines();
 
                 env.MakeDb("empty.db");
                 Database.MasterDBPath = env.Folder + "\\empty.db";
-                runProgress(new Progress.WorkerArgs { procType = Progress.ProcType.Import, Name = Database.MasterDBPath, Object = File.ReadAllLines(csv).ToList(), DataNum = 4 });
+                runProgress(new Progress.WorkerArgs { procType = Progress.ProcType.Import, Name = Database.MasterDBPath, Object = File.ReadAllLines(csv).ToList(), DataNum = 5 });
                 Assert.Equal(before, treeLines());
             }
         }
