@@ -1332,14 +1332,13 @@ namespace PelriRel
                                                             + id.ToString();
                                         command.ExecuteNonQuery();
                                         // The inserted row still has the device's OADataID and
-                                        // PointID. It is found again by the DateTime that
-                                        // isUnregistered stored in MeasureDateTime, then
+                                        // PointID. It is found again by its rowid, then
                                         // renumbered and pointed at the matching master point in
-                                        // this database.
+                                        // this database; rows of other points with the same
+                                        // DateTime stay as they are.
                                         command.CommandText = "UPDATE MeasuredDataOA SET OADataID = " + Database.maxDataID.ToString()
                                             + "," + "PointID = " + findMasterPointID.ToString()
-                                            + " WHERE DateTime = @measureDateTime";
-                                        command.Parameters.Add(new SQLiteParameter("@measureDateTime", MeasureDateTime));
+                                            + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
                                     }
 
@@ -1364,13 +1363,11 @@ namespace PelriRel
                                         command.CommandText = "INSERT INTO MeasuredDataFFT SELECT * FROM src.MeasuredDataFFT WHERE FFTDataID = "
                                                             + id.ToString();
                                         command.ExecuteNonQuery();
-                                        // The row is matched by its measurement DateTime, because
-                                        // its copied FFTDataID may clash with an ID already in use
-                                        // here.
+                                        // The row is matched by its rowid, because its copied
+                                        // FFTDataID may clash with an ID already in use here.
                                         command.CommandText = "UPDATE MeasuredDataFFT SET FFTDataID = " + Database.maxDataID.ToString()
                                             + "," + "PointID = " + findMasterPointID.ToString()
-                                            + " WHERE DateTime = @measureDateTime";
-                                        command.Parameters.Add(new SQLiteParameter("@measureDateTime", MeasureDateTime));
+                                            + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
 
                                         string srcDataFile = "";
@@ -1423,9 +1420,8 @@ namespace PelriRel
                                             if (suffixNum != 0)
                                             {
                                                 command.CommandText = "UPDATE MeasuredDataFFT SET Folder_File = @folderFile"
-                                                                    + " WHERE DateTime = @measureDateTime";
+                                                                    + " WHERE FFTDataID = " + Database.maxDataID.ToString();
                                                 command.Parameters.Add(new SQLiteParameter("@folderFile", dstDataFileName));
-                                                command.Parameters.Add(new SQLiteParameter("@measureDateTime", MeasureDateTime));
                                                 command.ExecuteNonQuery();
                                             }
 
@@ -1459,12 +1455,11 @@ namespace PelriRel
                                         command.CommandText = "INSERT INTO MeasuredDataWV SELECT * FROM src.MeasuredDataWV WHERE WVDataID = "
                                                             + id.ToString();
                                         command.ExecuteNonQuery();
-                                        // The row is matched by its DateTime, because its device
+                                        // The row is matched by its rowid, because its device
                                         // WVDataID is not unique in this database.
                                         command.CommandText = "UPDATE MeasuredDataWV SET WVDataID = " + Database.maxDataID.ToString()
                                             + "," + "PointID = " + findMasterPointID.ToString()
-                                            + " WHERE DateTime = @measureDateTime";
-                                        command.Parameters.Add(new SQLiteParameter("@measureDateTime", MeasureDateTime));
+                                            + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
 
                                         string srcDataFile = "";
@@ -1507,9 +1502,8 @@ namespace PelriRel
                                             if (suffixNum != 0)
                                             {
                                                 command.CommandText = "UPDATE MeasuredDataWV SET Folder_File = @folderFile"
-                                                                    + " WHERE DateTime = @measureDateTime";
+                                                                    + " WHERE WVDataID = " + Database.maxDataID.ToString();
                                                 command.Parameters.Add(new SQLiteParameter("@folderFile", dstDataFileName));
-                                                command.Parameters.Add(new SQLiteParameter("@measureDateTime", MeasureDateTime));
                                                 command.ExecuteNonQuery();
                                             }
 
@@ -1561,11 +1555,11 @@ namespace PelriRel
                                             + "SELECT * FROM src.MeasuredMemoMachine WHERE MachineMemoID = " + id.ToString();
                                         command.ExecuteNonQuery();
                                         // MachineID is remapped to the master machine found or
-                                        // created by name in isUnregisteredMemo.
+                                        // created by name in isUnregisteredMemo, on the inserted
+                                        // row alone.
                                         command.CommandText = "UPDATE MeasuredMemoMachine SET MachineMemoID = " + maxDataID.ToString()
                                             + "," + "MachineID = " + findMasterMachineID.ToString()
-                                            + " WHERE DateTime = @measureDateTime";
-                                        command.Parameters.Add(new SQLiteParameter("@measureDateTime", MeasureDateTime));
+                                            + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
                                     }
                                     else if (maxId != -2)	// 取得異常(-2)以外
@@ -1641,11 +1635,11 @@ namespace PelriRel
                                             + "SELECT * FROM src.MeasuredMemoPoint WHERE PointMemoID = " + id.ToString();
                                         command.ExecuteNonQuery();
                                         // PointID is remapped to the master point matched by
-                                        // plant, machine, point name and direction.
+                                        // plant, machine, point name and direction, on the
+                                        // inserted row alone.
                                         command.CommandText = "UPDATE MeasuredMemoPoint SET PointMemoID = " + Database.maxDataID.ToString()
                                             + "," + "PointID = " + Database.findMasterPointID.ToString()
-                                            + " WHERE DateTime = @measureDateTime";
-                                        command.Parameters.Add(new SQLiteParameter("@measureDateTime", Database.MeasureDateTime));
+                                            + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
                                     }
                                     else if (maxId != -2)	// 取得異常(-2)以外
@@ -1774,7 +1768,7 @@ namespace PelriRel
             try
             {
                 // Reads the device's row from the attached src database. Its DateTime becomes the
-                // key used to detect duplicates and to locate the row after insertion.
+                // key used to detect duplicates.
                 command.CommandText = "SELECT * FROM src." + tableName + " WHERE " + fieldName + " = " + dataID.ToString();
 
                 using (SQLiteDataReader reader = command.ExecuteReader())
@@ -1786,8 +1780,7 @@ namespace PelriRel
                         dateTime = reader.IsDBNull(ix) ? null : reader.GetString(ix);
                         ix = reader.GetOrdinal("PointID");
                         queryPointID = reader.IsDBNull(ix) ? null : (int?)reader.GetInt32(ix);
-                        // Stored statically because CopyRecvData uses it in its UPDATE ... WHERE
-                        // DateTime clauses.
+                        // Stored statically as the date of the record being imported.
                         Database.MeasureDateTime = dateTime;
                     }
                 }

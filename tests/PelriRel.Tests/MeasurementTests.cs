@@ -127,14 +127,22 @@ namespace PelriRel.Tests
                 string tree = "INSERT INTO MasterPlant VALUES (1, 'Plant A', 0);"
                     + "INSERT INTO MasterMachine (MachineID, MachineName, PlantID) VALUES (1, 'Pump', 1);"
                     + "INSERT INTO MasterPoint (PointID, PointName, MachineID, Direction) VALUES (1, 'P1', 1, 'H');";
-                env.Sql(tree);
+                // the PC DB also has an OA record and memos of point P2 and machine Fan at the times of the device's
+                env.Sql(tree + "INSERT INTO MasterPoint (PointID, PointName, MachineID, Direction) VALUES (2, 'P2', 1, 'V');"
+                    + "INSERT INTO MasterMachine (MachineID, MachineName, PlantID) VALUES (2, 'Fan', 1);"
+                    + "INSERT INTO MeasuredDataOA (OADataID, DateTime, PointID, A_Rms) VALUES (1, '2024/05/01 10:00:00', 2, 9);"
+                    + "INSERT INTO MeasuredMemoMachine (MachineMemoID, MachineID, DateTime, Memo1) VALUES (1, 2, '2024/05/01 10:00:00', 'fan');"
+                    + "INSERT INTO MeasuredMemoPoint (PointMemoID, PointID, DateTime, Memo1) VALUES (1, 2, '2024/05/01 10:00:00', 'p2');");
                 string iface = Path.Combine(env.Folder, "interface.db");
-                TestEnv.Sql(iface, tree
+                // the WV record is of a point P9 that the PC DB lacks
+                TestEnv.Sql(iface, tree + "INSERT INTO MasterPoint (PointID, PointName, MachineID, Direction) VALUES (2, 'P9', 1, 'A');"
+                    + "INSERT INTO MeasuredMemoMachine (MachineMemoID, MachineID, DateTime, Memo1) VALUES (3, 1, '2024/05/01 10:00:00', 'pump');"
+                    + "INSERT INTO MeasuredMemoPoint (PointMemoID, PointID, DateTime, Memo1) VALUES (4, 1, '2024/05/01 10:00:00', 'p1');"
                     + "INSERT INTO MeasuredDataCtrl (DataNo, DateTime, MeasureKind, DataID) VALUES (1, '2024/05/01 10:00:00', 'O', 5),"
                     + " (2, '2024/05/01 10:01:00', 'F', 6), (3, '2024/05/01 10:02:00', 'W', 7);"
                     + "INSERT INTO MeasuredDataOA (OADataID, DateTime, PointID, A_Rms) VALUES (5, '2024/05/01 10:00:00', 1, 1.5);"
                     + "INSERT INTO MeasuredDataFFT (FFTDataID, DateTime, PointID, Mode, Folder_File) VALUES (6, '2024/05/01 10:01:00', 1, 'A', '\\Internal\\Wave\\FFT\\F6.cfd');"
-                    + "INSERT INTO MeasuredDataWV (WVDataID, DateTime, PointID, Mode, Folder_File) VALUES (7, '2024/05/01 10:02:00', 1, 'A', '\\Internal\\Wave\\WV\\W7.cwd');");
+                    + "INSERT INTO MeasuredDataWV (WVDataID, DateTime, PointID, Mode, Folder_File) VALUES (7, '2024/05/01 10:02:00', 2, 'A', '\\Internal\\Wave\\WV\\W7.cwd');");
                 File.WriteAllText(Path.Combine(dev, "Wave", "FFT", "F6.cfd"), "fft");
                 File.WriteAllText(Path.Combine(dev, "Wave", "WV", "W7.cwd"), "wv");
 
@@ -146,9 +154,12 @@ namespace PelriRel.Tests
                 }
                 Assert.True(done);
 
-                Assert.Equal("1|1|1.5", env.Sql("SELECT OADataID, PointID, A_Rms FROM MeasuredDataOA;"));
+                Assert.Equal("1|2|9.0\n2|1|1.5", env.Sql("SELECT OADataID, PointID, A_Rms FROM MeasuredDataOA ORDER BY rowid;"));
+                Assert.Equal("1|2|fan\n2|1|pump", env.Sql("SELECT MachineMemoID, MachineID, Memo1 FROM MeasuredMemoMachine ORDER BY rowid;"));
+                Assert.Equal("1|2|p2\n2|1|p1", env.Sql("SELECT PointMemoID, PointID, Memo1 FROM MeasuredMemoPoint ORDER BY rowid;"));
+                Assert.Equal("P9|-", env.Sql("SELECT PointName, PointNo FROM MasterPoint WHERE PointID = 3;"));
                 Assert.Equal("1|1|" + env.Folder + "\\F6.cfd", env.Sql("SELECT FFTDataID, PointID, Folder_File FROM MeasuredDataFFT;"));
-                Assert.Equal("1|1|" + env.Folder + "\\W7.cwd", env.Sql("SELECT WVDataID, PointID, Folder_File FROM MeasuredDataWV;"));
+                Assert.Equal("1|3|" + env.Folder + "\\W7.cwd", env.Sql("SELECT WVDataID, PointID, Folder_File FROM MeasuredDataWV;"));
                 Assert.Equal("fft", File.ReadAllText(Path.Combine(env.Folder, "F6.cfd")));
                 Assert.Equal("wv", File.ReadAllText(Path.Combine(env.Folder, "W7.cwd")));
             }
