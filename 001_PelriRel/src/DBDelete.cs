@@ -24,7 +24,7 @@ namespace PelriRel
                     connection.Open();
                     bool result = false;
                     int machineID = 0;
-                    // One transaction spans the whole cascade, so a thrown exception rolls back
+                    // One transaction spans the whole cascade, so a failed step rolls back
                     // every row removed so far. Files already removed from disk by deleteSubDatas
                     // are not restored by the rollback.
                     using(SQLiteTransaction tr = connection.BeginTransaction())
@@ -64,10 +64,9 @@ namespace PelriRel
                             {
                                 result = Database.SetPointIDsConnected(machineID, connection);
                             }
-                            // Commit runs even when result is false, because the helpers catch
-                            // their own exceptions and return false; whatever they deleted before
-                            // failing is kept.
-                            tr.Commit();
+                            // The helpers catch their own exceptions and return false, so a false
+                            // result rolls back whatever they deleted before failing.
+                            if (result) tr.Commit(); else tr.Rollback();
                         }
                         catch
                         {
@@ -238,9 +237,8 @@ namespace PelriRel
             {
                 MessageBox.Show(Properties.Resources.msgDBErrorDeleteMachineData,
                     Properties.Resources.msgDatabaseError);
+                return false;
             }
-            // An exception caught here shows a message but still returns true, so the caller goes
-            // on to delete the plant row.
             return true;
         }
 

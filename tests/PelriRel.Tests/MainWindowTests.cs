@@ -181,6 +181,13 @@ namespace PelriRel.Tests
             Click(main, "miDelete_Click");
             // The machine's PointIDs keep only the point that is left.
             Assert.Equal("02000000" + new string('0', 280), env.Sql("SELECT hex(PointIDs) FROM MasterMachine WHERE MachineID = 1"));
+            // A file that cannot be deleted (here a folder) stops the cascade, and all of it is rolled back.
+            env.Sql("INSERT INTO MeasuredDataOA (OADataID, PointID) VALUES (1, 2);" +
+                    "INSERT INTO MeasuredDataFFT (FFTDataID, PointID, Folder_File) VALUES (1, 2, '" + env.Folder + "');");
+            Select("Equipment\\Plant A\\Pump");
+            Assert.Equal(2, Click(main, "miDelete_Click").Count);
+            Assert.Equal("1|1", env.Sql("SELECT COUNT(*), (SELECT COUNT(*) FROM MeasuredDataOA) FROM MasterPoint"));
+            env.Sql("UPDATE MeasuredDataFFT SET Folder_File = NULL;");
             Select("Equipment\\Plant A\\Pump");
             Click(main, "miDelete_Click");
             Assert.Equal(new[] { "Equipment", "Equipment\\Plant A" }, Texts(Tree.Nodes));
