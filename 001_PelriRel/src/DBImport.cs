@@ -298,21 +298,25 @@ namespace PelriRel
                         // A matching row means the point already exists and nothing is written.
                         if (!reader.Read())
                         {
-                            // As on the new-machine path, an empty direction is stored as it is.
-                            //測定点マスターが未登録なら測定点IDは無視して登録
-                            Database.PointData data = new Database.PointData();
-                            data.Direction = direction;
-                            data.Editable = 0;
-                            data.Memo1 = 1;
-                            data.Memo2 = 2;
-                            data.Memo3 = 3;
-                            data.Memo4 = 4;
-                            data.Memo5 = 5;
-                            data.Name = pointName;
+                            // As on the new-machine path, the point is created even when its
+                            // direction is empty.
+                            if (pointName != "")
+                            {
+                                //測定点マスターが未登録なら測定点IDは無視して登録
+                                Database.PointData data = new Database.PointData();
+                                data.Direction = direction;
+                                data.Editable = 0;
+                                data.Memo1 = 1;
+                                data.Memo2 = 2;
+                                data.Memo3 = 3;
+                                data.Memo4 = 4;
+                                data.Memo5 = 5;
+                                data.Name = pointName;
 
-                            // Point ID 0 asks SetPointConnected to number a new point.
-                            if (DBPoint.SetPointConnected(machineID, 0, data, connection) == 0)
-                                return false;
+                                // Point ID 0 asks SetPointConnected to number a new point.
+                                if (DBPoint.SetPointConnected(machineID, 0, data, connection) == 0)
+                                    return false;
+                            }
                         }
                     }
                 }
