@@ -82,10 +82,15 @@ namespace PelriRel
                     {
                         // Enum.Parse turns the stored kind name into MeasKind, and its integer
                         // value indexes the kind array. The enum values must therefore follow the
-                        // order OA, FFT, WV; for example, a value of 1 shows "FFT".
+                        // order OA, FFT, WV; for example, a value of 1 shows "FFT". Kind "R", which
+                        // the receive does not import, is skipped like an unknown name.
                         kindIdx = (int)Enum.Parse(typeof(Database.MeasKind), dbItem.MeasureKind);
                     }
                     catch
+                    {
+                        continue;
+                    }
+                    if (kindIdx >= kind.Length)
                     {
                         continue;
                     }

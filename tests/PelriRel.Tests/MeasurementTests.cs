@@ -226,7 +226,8 @@ namespace PelriRel.Tests
                 DBGroup.SetGroup(Database.MasterDBPath, new Database.Group { GroupName = "G", PointID = new List<int> { points[0], 0 } });
                 string iface = Path.Combine(env.Folder, "interface.db");
                 TestEnv.Sql(iface, "INSERT INTO MasterPlant VALUES (9, 'Old', 0);"
-                    + "INSERT INTO MeasuredDataCtrl (DataNo, DateTime, MeasureKind, DataID) VALUES (1, '2024/05/01 10:00:00', 'O', 5);"
+                    + "INSERT INTO MeasuredDataCtrl (DataNo, DateTime, MeasureKind, DataID) VALUES (1, '2024/05/01 10:00:00', 'O', 5),"
+                    + " (2, '2024/05/01 10:01:00', 'R', 6), (3, '2024/05/01 10:02:00', 'F', 7);"
                     + "INSERT INTO MeasuredDataOA (OADataID, DateTime, PointID) VALUES (5, '2024/05/01 10:00:00', 1);");
                 string key = "Please insert USB key to PC for DB-2012 program.";
 
@@ -239,7 +240,9 @@ namespace PelriRel.Tests
                 // Receive > Execute: the Progress Receive work stops in ExecRead
                 using (MeasRecv recv = new MeasRecv())
                 {
-                    recv.SetDataList();
+                    // kind "R" is not received: the list skips it and goes on
+                    Assert.Empty(TestEnv.WithMessageBoxes(() => recv.SetDataList()));
+                    Assert.Equal(new[] { "1", "3" }, Get<ListView>(recv, "dataList").Items.Cast<ListViewItem>().Select(i => i.Text));
                     Assert.Equal(new[] { key }, Click(recv, "mnExec_Click"));
                 }
                 Assert.Equal("Old|1", TestEnv.Sql(iface, "SELECT PlantName, (SELECT COUNT(*) FROM MeasuredDataOA) FROM MasterPlant;"));
