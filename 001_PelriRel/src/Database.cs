@@ -223,7 +223,7 @@ namespace PelriRel
             /// The first index follows OAPickupMode (A to E4, 7 values) and the second follows
             /// DataType (RMS, PEAK, CF).
             /// </summary>
-            public double?[,] MeasData = new double?[7, 3];		// 次元(OADataの内容数=7, DataTypeの数=3)
+            public double?[,] MeasData = new double?[(int)OAPickupMode.modeNum, (int)DataType.typeNum];		// 次元(OADataの内容数=7, DataTypeの数=3)
 
             public OAData()
             {
@@ -1247,7 +1247,7 @@ namespace PelriRel
                         List<int> fftDataIDs = new List<int>();
                         List<int> wvDataIDs = new List<int>();
 
-                        List<int> oaMemoIDs = new List<int>();
+                        List<int> machineMemoIDs = new List<int>();
                         List<int> pointMemoIDs = new List<int>();
                         List<string> nonTransferFiles = new List<string>();
 
@@ -1533,19 +1533,19 @@ namespace PelriRel
                                     while (reader.Read())
                                     {
                                         int id = int.Parse(reader["MachineMemoID"].ToString());		// メモIDを一時的に保持
-                                        oaMemoIDs.Add(id);
+                                        machineMemoIDs.Add(id);
                                     }
                                 }
 
                                 // マシンの拡張メモを取得順に取り込む
-                                foreach (int id in oaMemoIDs)
+                                foreach (int id in machineMemoIDs)
                                 {
                                     // -1 means no memo with this machine and date exists, so a new
                                     // row is inserted. -2 means the lookup failed and the memo is
                                     // skipped. Any other value is the ID of the existing memo,
                                     // which is overwritten.
-                                    int maxId = isUnregisteredMemo(command, id, "MeasuredMemoMachine", "MachineMemoID", "MachineID");
-                                    if (maxId == -1)	// マシンの拡張メモにdataid, dateが見つからない場合
+                                    int existingMemoID = isUnregisteredMemo(command, id, "MeasuredMemoMachine", "MachineMemoID", "MachineID");
+                                    if (existingMemoID == -1)	// マシンの拡張メモにdataid, dateが見つからない場合
                                     {
                                         // isUnregisteredMemo has set maxDataID to the largest
                                         // MachineMemoID in the table, so the copied memo gets the
@@ -1562,7 +1562,7 @@ namespace PelriRel
                                             + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
                                     }
-                                    else if (maxId != -2)	// 取得異常(-2)以外
+                                    else if (existingMemoID != -2)	// 取得異常(-2)以外
                                     {
                                         string setMemo1 = null;			// 更新するメモ1を取得するためのオブジェクト
                                         string setMemo2 = null;			// 更新するメモ2を取得するためのオブジェクト
@@ -1573,17 +1573,17 @@ namespace PelriRel
 
                                         command.CommandText = "SELECT * FROM src.MeasuredMemoMachine WHERE MachineMemoID = "
                                             + id.ToString();
-                                        using (SQLiteDataReader yReceiveDateTableReader = command.ExecuteReader())
+                                        using (SQLiteDataReader memoReader = command.ExecuteReader())
                                         {
                                             // The source row is the one that isUnregisteredMemo
                                             // has just read, so Read is expected to succeed here.
-                                            yReceiveDateTableReader.Read();
-                                            setMemo1 = yReceiveDateTableReader["Memo1"].ToString();
-                                            setMemo2 = yReceiveDateTableReader["Memo2"].ToString();
-                                            setMemo3 = yReceiveDateTableReader["Memo3"].ToString();
-                                            setMemo4 = yReceiveDateTableReader["Memo4"].ToString();
-                                            setMemo5 = yReceiveDateTableReader["Memo5"].ToString();
-                                            setMemo6 = yReceiveDateTableReader["Memo6"].ToString();  
+                                            memoReader.Read();
+                                            setMemo1 = memoReader["Memo1"].ToString();
+                                            setMemo2 = memoReader["Memo2"].ToString();
+                                            setMemo3 = memoReader["Memo3"].ToString();
+                                            setMemo4 = memoReader["Memo4"].ToString();
+                                            setMemo5 = memoReader["Memo5"].ToString();
+                                            setMemo6 = memoReader["Memo6"].ToString();  
                                         }
 
                                         // For an existing memo with the same machine and date, the
@@ -1595,7 +1595,7 @@ namespace PelriRel
                                             + ",Memo4 = @memo4"
                                             + ",Memo5 = @memo5"
                                             + ",Memo6 = @memo6"
-                                            + " WHERE MachineMemoID = " + maxId.ToString();
+                                            + " WHERE MachineMemoID = " + existingMemoID.ToString();
                                         command.Parameters.Add(new SQLiteParameter("@memo1", setMemo1));
                                         command.Parameters.Add(new SQLiteParameter("@memo2", setMemo2));
                                         command.Parameters.Add(new SQLiteParameter("@memo3", setMemo3));
@@ -1625,8 +1625,8 @@ namespace PelriRel
                                     // Same return rule as for machine memos: -1 means insert, -2
                                     // means skip, and any other value is the existing PointMemoID
                                     // to overwrite.
-                                    int maxId = Database.isUnregisteredMemo(command, id, "MeasuredMemoPoint", "PointMemoID", "PointID");
-                                    if (maxId == -1)	// ポイントの拡張メモにdataid, dateが見つからない場合
+                                    int existingMemoID = Database.isUnregisteredMemo(command, id, "MeasuredMemoPoint", "PointMemoID", "PointID");
+                                    if (existingMemoID == -1)	// ポイントの拡張メモにdataid, dateが見つからない場合
                                     {
                                         // The next free PointMemoID is the maximum found by
                                         // isUnregisteredMemo, plus one.
@@ -1642,7 +1642,7 @@ namespace PelriRel
                                             + " WHERE rowid = last_insert_rowid()";
                                         command.ExecuteNonQuery();
                                     }
-                                    else if (maxId != -2)	// 取得異常(-2)以外
+                                    else if (existingMemoID != -2)	// 取得異常(-2)以外
                                     {
                                         string setMemo1 = null;			// 更新するメモ1を取得するためのオブジェクト
                                         string setMemo2 = null;			// 更新するメモ2を取得するためのオブジェクト
@@ -1653,15 +1653,15 @@ namespace PelriRel
 
                                         command.CommandText = "SELECT * FROM src.MeasuredMemoPoint WHERE PointMemoID = "
                                             + id.ToString();
-                                        using (SQLiteDataReader yReceiveDateTableReader = command.ExecuteReader())
+                                        using (SQLiteDataReader memoReader = command.ExecuteReader())
                                         {
-                                            yReceiveDateTableReader.Read();
-                                            setMemo1 = yReceiveDateTableReader["Memo1"].ToString();
-                                            setMemo2 = yReceiveDateTableReader["Memo2"].ToString();
-                                            setMemo3 = yReceiveDateTableReader["Memo3"].ToString();
-                                            setMemo4 = yReceiveDateTableReader["Memo4"].ToString();
-                                            setMemo5 = yReceiveDateTableReader["Memo5"].ToString();
-                                            setMemo6 = yReceiveDateTableReader["Memo6"].ToString();
+                                            memoReader.Read();
+                                            setMemo1 = memoReader["Memo1"].ToString();
+                                            setMemo2 = memoReader["Memo2"].ToString();
+                                            setMemo3 = memoReader["Memo3"].ToString();
+                                            setMemo4 = memoReader["Memo4"].ToString();
+                                            setMemo5 = memoReader["Memo5"].ToString();
+                                            setMemo6 = memoReader["Memo6"].ToString();
                                         }
 
                                         // Only the memo texts are replaced. The existing row keeps
@@ -1672,7 +1672,7 @@ namespace PelriRel
                                             + ",Memo4 = @memo4"
                                             + ",Memo5 = @memo5"
                                             + ",Memo6 = @memo6"
-                                            + " WHERE PointMemoID = " + maxId.ToString();
+                                            + " WHERE PointMemoID = " + existingMemoID.ToString();
                                         command.Parameters.Add(new SQLiteParameter("@memo1", setMemo1));
                                         command.Parameters.Add(new SQLiteParameter("@memo2", setMemo2));
                                         command.Parameters.Add(new SQLiteParameter("@memo3", setMemo3));
@@ -1752,7 +1752,7 @@ namespace PelriRel
             // findMasterPointID and maxDataID for the caller's insert.
             string dateTime = null;
             string queryDate = null;
-            int? queryPointID = null;
+            int? pointID = null;
 
             string pointName = null;
             string direction = null;
@@ -1762,7 +1762,7 @@ namespace PelriRel
             string plantName = null;
             int? queryPlantID = null;
             int? queryMachineID = null;
-            int? queryPointID2 = null;
+            int? queryPointID = null;
 
             bool addFlag = false;
             try
@@ -1779,7 +1779,7 @@ namespace PelriRel
                         int ix = reader.GetOrdinal("DateTime");
                         dateTime = reader.IsDBNull(ix) ? null : reader.GetString(ix);
                         ix = reader.GetOrdinal("PointID");
-                        queryPointID = reader.IsDBNull(ix) ? null : (int?)reader.GetInt32(ix);
+                        pointID = reader.IsDBNull(ix) ? null : (int?)reader.GetInt32(ix);
                         // Stored statically as the date of the record being imported.
                         Database.MeasureDateTime = dateTime;
                     }
@@ -1787,11 +1787,11 @@ namespace PelriRel
 
                 // A record without a point cannot be matched to master data, so it is treated as
                 // already registered and skipped.
-                if (queryPointID == null)
+                if (pointID == null)
                     return false;
 
                 // ポイントテーブルから
-                command.CommandText = "SELECT * FROM src.MasterPoint WHERE PointID = " + queryPointID.ToString();
+                command.CommandText = "SELECT * FROM src.MasterPoint WHERE PointID = " + pointID.ToString();
                 using (SQLiteDataReader reader2 = command.ExecuteReader())
                 {
                     if (reader2.Read())
@@ -1822,7 +1822,7 @@ namespace PelriRel
                     }
                 }
 
-                if (queryPointID != null)		// 測定データで参照しているポイントが存在している
+                if (pointID != null)		// 測定データで参照しているポイントが存在している
                 {
                     // plantnameから同名のデータを検索し、無い場合は作成する
                     command.CommandText = "SELECT * FROM MasterPlant WHERE PlantName = @plantName";
@@ -1851,7 +1851,7 @@ namespace PelriRel
                         int plantNo = DBPlant.SetPlantConnected2(0, tempPlant, command);
                         if (plantNo == 0)
                             return false;
-                        queryPlantID = int.Parse(plantNo.ToString()); ;
+                        queryPlantID = plantNo;
                     }
 
 
@@ -1889,7 +1889,7 @@ namespace PelriRel
                         int machineNo = DBMachine.SetMachineConnected2(int.Parse(queryPlantID.ToString()), 0, tempMachine, command);
                         if (machineNo == 0)
                             return false;
-                        queryMachineID = int.Parse(machineNo.ToString());
+                        queryMachineID = machineNo;
                     }
 
 
@@ -1903,7 +1903,7 @@ namespace PelriRel
                         if (reader7.Read())
                         {
                             int ix = reader7.GetOrdinal("PointID");
-                            queryPointID2 = reader7.IsDBNull(ix) ? null : (int?)int.Parse(reader7["PointID"].ToString());
+                            queryPointID = reader7.IsDBNull(ix) ? null : (int?)int.Parse(reader7["PointID"].ToString());
                             addFlag = false;
                         }
                         else
@@ -1928,11 +1928,11 @@ namespace PelriRel
                         int pointNo = DBPoint.SetPointConnected2(int.Parse(queryMachineID.ToString()), 0, tempPonint, command);
                         if (pointNo == 0)
                             return false;
-                        queryPointID2 = int.Parse(pointNo.ToString());
+                        queryPointID = pointNo;
                     }
 
                     // CopyRecvData writes this into the PointID of the inserted row.
-                    Database.findMasterPointID = int.Parse(queryPointID2.ToString());
+                    Database.findMasterPointID = int.Parse(queryPointID.ToString());
 
                     // All callers pass a field name containing "DataID", so the table maximum is
                     // always recomputed before the caller increments it. An empty table leaves
@@ -1960,7 +1960,7 @@ namespace PelriRel
 
                     // Duplicate test: any existing row for the matched point with exactly the same
                     // DateTime string means the record was already imported.
-                    command.CommandText = "SELECT * FROM " + tableName + " WHERE PointID = " + queryPointID2.ToString();
+                    command.CommandText = "SELECT * FROM " + tableName + " WHERE PointID = " + queryPointID.ToString();
                     using (SQLiteDataReader reader5 = command.ExecuteReader())
                     {
                         // 指定測定データ種別、種別IDの取り込みデータが取れた場合
@@ -2007,7 +2007,7 @@ namespace PelriRel
             // findMasterPointID, and maxDataID.
             string dateTime = null;
             string queryDate = null;
-            int? queryPointID = null;
+            int? pointID = null;
 
             string pointName = null;
             string direction = null;
@@ -2018,7 +2018,7 @@ namespace PelriRel
 
             int? queryPlantID = null;
             int? queryMachineID = null;
-            int? queryPointID2 = null;
+            int? queryPointID = null;
 
             bool addFlag = false;
             try
@@ -2041,7 +2041,7 @@ namespace PelriRel
                         if (tableName.IndexOf("Machine") > 0)
                             machineID = reader.IsDBNull(ix) ? null : (int?)reader.GetInt32(ix);
                         else
-                            queryPointID = reader.IsDBNull(ix) ? null : (int?)reader.GetInt32(ix);
+                            pointID = reader.IsDBNull(ix) ? null : (int?)reader.GetInt32(ix);
                         Database.MeasureDateTime = dateTime;
                     }
                 }
@@ -2053,7 +2053,7 @@ namespace PelriRel
                     if (tableName.IndexOf("Point") > 0)
                     {
                         // ポイントテーブルから
-                        command.CommandText = "SELECT * FROM src.MasterPoint WHERE PointID = " + queryPointID.ToString();
+                        command.CommandText = "SELECT * FROM src.MasterPoint WHERE PointID = " + pointID.ToString();
                         using (SQLiteDataReader reader2 = command.ExecuteReader())
                         {
                             if (reader2.Read())
@@ -2118,7 +2118,7 @@ namespace PelriRel
                         int plantNo = DBPlant.SetPlantConnected2(0, tempPlant, command);
                         if (plantNo == 0)
                             return -2;
-                        queryPlantID = int.Parse(plantNo.ToString()); ;
+                        queryPlantID = plantNo;
                     }
 
 
@@ -2154,7 +2154,7 @@ namespace PelriRel
                         int machineNo = DBMachine.SetMachineConnected2(int.Parse(queryPlantID.ToString()), 0, tempMachine, command);
                         if (machineNo == 0)
                             return -2;
-                        queryMachineID = int.Parse(machineNo.ToString());
+                        queryMachineID = machineNo;
 
                         // A machine created for a machine memo also gets a placeholder point named
                         // "--------" with direction "V", so it does not appear without any point.
@@ -2188,7 +2188,7 @@ namespace PelriRel
                             if (reader7.Read())
                             {
                                 int ix = reader7.GetOrdinal("PointID");
-                                queryPointID2 = reader7.IsDBNull(ix) ? null : (int?)int.Parse(reader7["PointID"].ToString());
+                                queryPointID = reader7.IsDBNull(ix) ? null : (int?)int.Parse(reader7["PointID"].ToString());
                                 addFlag = false;
                             }
                             else
@@ -2212,7 +2212,7 @@ namespace PelriRel
                             int pointNo = DBPoint.SetPointConnected2(int.Parse(queryMachineID.ToString()), 0, tempPonint, command);
                             if (pointNo == 0)
                                 return -2;
-                            queryPointID2 = int.Parse(pointNo.ToString());
+                            queryPointID = pointNo;
                         }
                     }
 
@@ -2222,7 +2222,7 @@ namespace PelriRel
                     }
                     else if (tableName.IndexOf("Point") > 0)
                     {
-                        Database.findMasterPointID = int.Parse(queryPointID2.ToString());
+                        Database.findMasterPointID = int.Parse(queryPointID.ToString());
                     }
 
                     // Memo IDs share the static maxDataID with measured data. It is reset to this
@@ -2252,7 +2252,7 @@ namespace PelriRel
                     if (tableName.IndexOf("Machine") > 0)
                         command.CommandText += queryMachineID.ToString();
                     else if (tableName.IndexOf("Point") > 0)
-                        command.CommandText += queryPointID2.ToString();
+                        command.CommandText += queryPointID.ToString();
 
                     using (SQLiteDataReader reader5 = command.ExecuteReader())
                     {
@@ -2316,20 +2316,20 @@ namespace PelriRel
                         int ix = reader.GetOrdinal("Folder_File");
                         if (!reader.IsDBNull(ix))
                         {
-                            string srcDrive = reader.GetString(ix);
+                            string srcFolderFile = reader.GetString(ix);
 
                             // Keeps the text after the last backslash. For example,
                             // "X:\\WV\\a.dat" gives "a.dat", and a name without a backslash is
                             // kept whole.
-                            int exclude = srcDrive.LastIndexOf('\\');		// 最後の'\'の次からがファイル名
-                            if (exclude < 0)
-                                exclude = 0;
+                            int nameStart = srcFolderFile.LastIndexOf('\\');		// 最後の'\'の次からがファイル名
+                            if (nameStart < 0)
+                                nameStart = 0;
                             else
-                                exclude++;
+                                nameStart++;
                             try
                             {
-                                dataFileName = srcDrive.Substring(exclude);
-                                folderFile = Database.WavePath + "\\" + srcDrive.Substring(exclude);
+                                dataFileName = srcFolderFile.Substring(nameStart);
+                                folderFile = Database.WavePath + "\\" + srcFolderFile.Substring(nameStart);
                             }
                             catch (Exception ex)
                             {
@@ -2637,15 +2637,15 @@ namespace PelriRel
 
             // Keeps the folder of the master database and puts the interface file name there. For
             // example, "C:\\data\\plant.db" gives "C:\\data\\" followed by strInterfaceDbFile.
-            int masterDBAddress = masterDBPath.LastIndexOf('\\');
+            int lastSeparatorIndex = masterDBPath.LastIndexOf('\\');
             // A path without a backslash, or one whose only backslash is the first character, has
             // no usable folder and is rejected.
-            if (masterDBAddress <= 0)
+            if (lastSeparatorIndex <= 0)
             {
                 throw new Exception(PelriRel.Properties.Resources.msgErrorIniFileLastDB);
             }
 
-            return masterDBPath.Substring(0, masterDBAddress) + "\\" + PelriRel.Properties.Resources.strInterfaceDbFile;
+            return masterDBPath.Substring(0, lastSeparatorIndex) + "\\" + PelriRel.Properties.Resources.strInterfaceDbFile;
         }
 
         //--------------------------
@@ -2698,7 +2698,7 @@ namespace PelriRel
                 // turns "modeNum" (11), and any number of 11 or more, into -1. Names are
                 // case-sensitive, so "a" gives -1.
                 int value = (int)Enum.Parse(typeof(Database.PickupMode), mode);
-                return (value < (int)Database.PickupMode.modeNum) ? value : ((int)(-1));
+                return (value < (int)Database.PickupMode.modeNum) ? value : -1;
             }
             catch
             {
@@ -2721,7 +2721,7 @@ namespace PelriRel
             {
                 // Same rule for the seven OA modes: "modeNum" and numbers of 7 or more give -1.
                 int value = (int)Enum.Parse(typeof(Database.OAPickupMode), mode);
-                return (value < (int)Database.OAPickupMode.modeNum) ? value : ((int)(-1));
+                return (value < (int)Database.OAPickupMode.modeNum) ? value : -1;
             }
             catch
             {
