@@ -308,13 +308,13 @@ namespace PelriRel
                             {
                                 // A NULL Folder_File means there is no stored file, so only the
                                 // row is deleted.
-                                int ordOfDataSourceID = reader.GetOrdinal("Folder_File");
-                                if (!reader.IsDBNull(ordOfDataSourceID))
+                                int ordFolderFile = reader.GetOrdinal("Folder_File");
+                                if (!reader.IsDBNull(ordFolderFile))
                                 {
                                     // File.Delete does nothing for a missing file, but throws on a
                                     // bad path or a locked file; that aborts this method and
                                     // leaves the remaining tables for the point untouched.
-                                    File.Delete(reader.GetString(ordOfDataSourceID));
+                                    File.Delete(reader.GetString(ordFolderFile));
                                 }
                             }
                         }

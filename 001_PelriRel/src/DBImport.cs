@@ -15,7 +15,7 @@ namespace PelriRel
         /// <summary>
         /// Imports the database.
         /// </summary>
-        /// <param name="connection">The CNT.</param>
+        /// <param name="connection">The open connection.</param>
         /// <param name="plantName">Name of the plant.</param>
         /// <param name="machineName">Name of the machine.</param>
         /// <param name="pointName">Name of the point.</param>
@@ -170,7 +170,7 @@ namespace PelriRel
         /// <summary>
         /// Imports the machine.
         /// </summary>
-        /// <param name="connection">The CNT.</param>
+        /// <param name="connection">The open connection.</param>
         /// <param name="plantID">The plant ID.</param>
         /// <param name="machineName">Name of the machine.</param>
         /// <param name="pointName">Name of the point.</param>
@@ -272,7 +272,7 @@ namespace PelriRel
         /// <summary>
         /// Imports the point.
         /// </summary>
-        /// <param name="connection">The CNT.</param>
+        /// <param name="connection">The open connection.</param>
         /// <param name="plantID">The plant ID.</param>
         /// <param name="machineID">The machine ID.</param>
         /// <param name="pointName">Name of the point.</param>

@@ -165,7 +165,7 @@ namespace PelriRel
                         try
                         {
                             //新規登録の場合
-                            byte[] pointIDs = new byte[144];
+                            byte[] pointIDs = new byte[Database.MaxPointNum * 4];
                             // The PointIDs blob holds each ID as 4 bytes at offset n*4. A 144-byte
                             // buffer fits 36 IDs; for example, the third ID goes to bytes 8 to 11
                             // in BitConverter byte order.
@@ -300,7 +300,7 @@ namespace PelriRel
                 try
                 {
                     //新規登録の場合
-                    byte[] pointIDs = new byte[144];
+                    byte[] pointIDs = new byte[Database.MaxPointNum * 4];
                     // The blob layout is the same as in SetMachineConnected: 4 bytes per ID in 144
                     // bytes.
                     int i = 0;

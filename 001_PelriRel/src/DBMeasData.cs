@@ -45,7 +45,7 @@ namespace PelriRel
                         com.CommandText = "SELECT COUNT(*) FROM MeasuredDataOA WHERE PointID = @id";
                         com.Parameters.AddWithValue("@id", id);
                         int count = Convert.ToInt32(com.ExecuteScalar());
-                        IsValidPickup = new bool[count, 7];
+                        IsValidPickup = new bool[count, (int)Database.OAPickupMode.modeNum];
 
                         com.CommandText = "SELECT * FROM MeasuredDataOA WHERE PointID = @id ORDER BY DateTime ASC";
                         using (SQLiteDataReader dr = com.ExecuteReader())
@@ -106,10 +106,10 @@ namespace PelriRel
                                 // A_Rms. Reordering or inserting columns in the table shifts every
                                 // value.
                                 IdxField = dr.GetOrdinal("A_Rms");
-                                for (int j = 0; j < 7; j++)
+                                for (int j = 0; j < (int)Database.OAPickupMode.modeNum; j++)
                                 {
                                     IsValidPickup[i, j] = false;
-                                    for (int k = 0; k < 3; k++)
+                                    for (int k = 0; k < (int)Database.DataType.typeNum; k++)
                                     {
                                         if (dr.IsDBNull(IdxField))
                                         {
@@ -138,9 +138,7 @@ namespace PelriRel
                                     {
                                         while (dr2.Read())
                                         {
-                                            string PickupTypeName = dr2["PickupName"].ToString();
-
-                                            oaData.PickupTypeName = PickupTypeName;
+                                            oaData.PickupTypeName = dr2["PickupName"].ToString();
                                         }
                                     }
                                 }
@@ -180,7 +178,7 @@ namespace PelriRel
                         // Row i corresponds to the i-th row returned by the query, not to the i-th
                         // list entry. Once a record is skipped, list index and array row no longer
                         // line up.
-                        IsValidPickup = new bool[count, 11];
+                        IsValidPickup = new bool[count, (int)Database.PickupMode.modeNum];
                         
                         com.CommandText = "SELECT * FROM MeasuredDataFFT WHERE PointID = @id ORDER BY DateTime ASC";
                         using (SQLiteDataReader dr = com.ExecuteReader())
@@ -261,9 +259,7 @@ namespace PelriRel
                                         {
                                             while (dr2.Read())
                                             {
-                                                string PickupTypeName = dr2["PickupName"].ToString();
-
-                                                fftData.PickupTypeName = PickupTypeName;
+                                                fftData.PickupTypeName = dr2["PickupName"].ToString();
                                             }
                                         }
                                     }
@@ -302,7 +298,7 @@ namespace PelriRel
                         int count = Convert.ToInt32(com.ExecuteScalar());
                         // The array is sized by the total row count, which includes records that
                         // may later be skipped for an unmapped Mode.
-                        IsValidPickup = new bool[count, 11];
+                        IsValidPickup = new bool[count, (int)Database.PickupMode.modeNum];
 
                         com.CommandText = "SELECT * FROM MeasuredDataWV WHERE PointID = @id ORDER BY DateTime ASC";
                         using (SQLiteDataReader dr = com.ExecuteReader())
@@ -373,9 +369,7 @@ namespace PelriRel
                                         {
                                             while (dr2.Read())
                                             {
-                                                string PickupTypeName = dr2["PickupName"].ToString();
-
-                                                wvData.PickupTypeName = PickupTypeName;
+                                                wvData.PickupTypeName = dr2["PickupName"].ToString();
                                             }
                                         }
                                     }

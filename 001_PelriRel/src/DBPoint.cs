@@ -145,12 +145,12 @@ namespace PelriRel
                             // The limit is counted per machine, not over the whole table. A
                             // machine that already holds 36 points gets the message and a return
                             // of 0, and nothing is written.
-                            if (Convert.ToInt32(command.ExecuteScalar()) >= 36)
+                            if (Convert.ToInt32(command.ExecuteScalar()) >= Database.MaxPointNum)
                             {
                                 MessageBox.Show(
                                     string.Format(
                                         Properties.Resources.msgExceedMaxPointNum,
-                                        36));
+                                        Database.MaxPointNum));
                                 return 0;
                             }
                         }
@@ -283,12 +283,12 @@ namespace PelriRel
                     command.CommandText = "SELECT COUNT(*) FROM MasterPoint WHERE MachineID = " + machineID;
                     // Same per-machine limit of 36 as in SetPointConnected. Reaching it returns 0
                     // with nothing written.
-                    if (Convert.ToInt32(command.ExecuteScalar()) >= 36)
+                    if (Convert.ToInt32(command.ExecuteScalar()) >= Database.MaxPointNum)
                     {
                         MessageBox.Show(
                             string.Format(
                                 Properties.Resources.msgExceedMaxPointNum,
-                                36));
+                                Database.MaxPointNum));
                         return 0;
                     }
                 }

@@ -44,14 +44,14 @@ namespace PelriRel
                                 // Column names contain a space, as in "MachineMemo1 Label". The
                                 // loop fills memoLabel[0] to memoLabel[4], so the caller must pass
                                 // an array of at least 5 elements; ref does not allocate one.
-                                string str = "MachineMemo" + (i + 1).ToString() + " Label";
+                                string labelColumn = "MachineMemo" + (i + 1).ToString() + " Label";
 
                                 using (SQLiteCommand SQLComMemo = new SQLiteCommand())
                                 {
                                     // メモフィールドへの参照
                                     SQLComMemo.Connection = SQLCon;
                                     SQLComMemo.CommandText = "SELECT * FROM MasterMemoMachine WHERE MachineMemoLabelID = @labelID";
-                                    SQLComMemo.Parameters.Add(new SQLiteParameter("@labelID", reader[str]));
+                                    SQLComMemo.Parameters.Add(new SQLiteParameter("@labelID", reader[labelColumn]));
                                     using (SQLiteDataReader readerMemoLabel = SQLComMemo.ExecuteReader())
                                     {
                                         memoLabel[i] = readerMemoLabel.Read() ? readerMemoLabel["MemoLabel"].ToString() : "";
@@ -126,14 +126,14 @@ namespace PelriRel
                             {
                                 // Column names contain a space, as in "PointMemo1 Label".
                                 // memoLabel must hold at least 5 elements.
-                                string str = "PointMemo" + (i + 1).ToString() + " Label";
+                                string labelColumn = "PointMemo" + (i + 1).ToString() + " Label";
 
                                 using (SQLiteCommand SQLComMemo = new SQLiteCommand())
                                 {
                                     // メモフィールドへの参照
                                     SQLComMemo.Connection = SQLCon;
                                     SQLComMemo.CommandText = "SELECT * FROM MasterMemoPoint WHERE PointMemoLabelID = @labelID";
-                                    SQLComMemo.Parameters.Add(new SQLiteParameter("@labelID", reader[str]));
+                                    SQLComMemo.Parameters.Add(new SQLiteParameter("@labelID", reader[labelColumn]));
                                     using (SQLiteDataReader readerMemoLabel = SQLComMemo.ExecuteReader())
                                     {
                                         memoLabel[i] = readerMemoLabel.Read() ? readerMemoLabel["MemoLabel"].ToString() : "";
@@ -202,8 +202,7 @@ namespace PelriRel
                             while (r.Read())
                             {
                                 MemoMachine w = new MemoMachine();
-                                string str = r["MachineMemoLabelID"].ToString();
-                                w.MachineMemoLabelID = int.Parse(str);
+                                w.MachineMemoLabelID = int.Parse(r["MachineMemoLabelID"].ToString());
                                 w.MemoLabel = r["MemoLabel"].ToString();
                                 memoMachines.Add(w);
                             }
@@ -216,7 +215,7 @@ namespace PelriRel
 
                             // Starting from 0 means an empty table gets IDs 1 to 12.
                             int id = 0;
-                            for (int i = 0; i < (int)nowpos; ++i)
+                            for (int i = 0; i < nowpos; ++i)
                             {
                                 id = Math.Max(id, memoMachines[i].MachineMemoLabelID);
                             }
@@ -313,8 +312,7 @@ namespace PelriRel
                             while (r.Read())
                             {
                                 MemoPoint w = new MemoPoint();
-                                string str = r["PointMemoLabelID"].ToString();
-                                w.PointMemoLabelID = int.Parse(str);
+                                w.PointMemoLabelID = int.Parse(r["PointMemoLabelID"].ToString());
                                 w.MemoLabel = r["MemoLabel"].ToString();
                                 memoPoints.Add(w);
                             }
@@ -326,7 +324,7 @@ namespace PelriRel
                             int nowpos = memoPoints.Count;
 
                             int id = 0;
-                            for (int i = 0; i < (int)nowpos; ++i)
+                            for (int i = 0; i < nowpos; ++i)
                             {
                                 id = Math.Max(id, memoPoints[i].PointMemoLabelID);
                             }
