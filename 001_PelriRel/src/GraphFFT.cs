@@ -408,8 +408,8 @@ namespace PelriRel
 
 
 
-            Series graph1 = new Series("X1",1);
-            Series graph2 = new Series("X2",1);
+            Series cursor1Data = new Series("X1",1);
+            Series cursor2Data = new Series("X2",1);
             for (int i = 0; i <= listView1.SelectedIndices.Count - 1 && i < 10; i++)
             {
                 // Each series is named by its row's date text. Chart series names must be unique
@@ -475,21 +475,21 @@ namespace PelriRel
             // minimum and maximum. They start disabled until the cursor button is checked.
             if (listView1.SelectedIndices.Count == 1)
             {
-                graph1.Points.AddXY(0, 0);
-                graph1.Points.AddXY(0, 0);
-                chart1.Series.Add(graph1);
-                chart1.Series[1].ChartType = SeriesChartType.Line;
-                chart1.Series[1].Color = GraphUtil.CursorGreen;
-                chart1.Series[1].BorderWidth = 2;
-                chart1.Series[1].Enabled = false;
+                cursor1Data.Points.AddXY(0, 0);
+                cursor1Data.Points.AddXY(0, 0);
+                chart1.Series.Add(cursor1Data);
+                chart1.Series[cursor1Series].ChartType = SeriesChartType.Line;
+                chart1.Series[cursor1Series].Color = GraphUtil.CursorGreen;
+                chart1.Series[cursor1Series].BorderWidth = 2;
+                chart1.Series[cursor1Series].Enabled = false;
 
-                graph2.Points.AddXY(0, 0);
-                graph2.Points.AddXY(0, 0);
-                chart1.Series.Add(graph2);
-                chart1.Series[2].ChartType = SeriesChartType.Line;
-                chart1.Series[2].Color = GraphUtil.CursorBlue;
-                chart1.Series[2].BorderWidth = 2;
-                chart1.Series[2].Enabled = false;
+                cursor2Data.Points.AddXY(0, 0);
+                cursor2Data.Points.AddXY(0, 0);
+                chart1.Series.Add(cursor2Data);
+                chart1.Series[cursor2Series].ChartType = SeriesChartType.Line;
+                chart1.Series[cursor2Series].Color = GraphUtil.CursorBlue;
+                chart1.Series[cursor2Series].BorderWidth = 2;
+                chart1.Series[cursor2Series].Enabled = false;
             }
 
             // 軸ラベルのフォーマット設定
@@ -523,7 +523,6 @@ namespace PelriRel
             string fileName;
             SignalData fftData = null;
 
-            double maxYs1;
             BinPositions bPos;
 
             double tempData;
@@ -679,9 +678,7 @@ namespace PelriRel
                 }
 
                 // Taken after the mode correction, so the axis fits the corrected values.
-                maxYs1 = GraphUtil.CalcYMax(series.Points.FindMaxByValue().YValues[0]);
-
-                return maxYs1;
+                return GraphUtil.CalcYMax(series.Points.FindMaxByValue().YValues[0]);
                     
             }
             catch (Exception err)
@@ -776,8 +773,8 @@ namespace PelriRel
             if (listView1.SelectedIndices.Count == 1)
             {
             // Stretches both cursor lines over the full current Y range.
-            DataPointCollection points1 = chart1.Series[1].Points;
-            DataPointCollection points2 = chart1.Series[2].Points;
+            DataPointCollection points1 = chart1.Series[cursor1Series].Points;
+            DataPointCollection points2 = chart1.Series[cursor2Series].Points;
             points1[0].YValues[0] = chart1.ChartAreas[0].AxisY.Minimum;
             points1[1].YValues[0] = chart1.ChartAreas[0].AxisY.Maximum;
             points2[0].YValues[0] = chart1.ChartAreas[0].AxisY.Minimum;
@@ -797,8 +794,8 @@ namespace PelriRel
                 points1[0].XValue = (double)pos1;
                 points1[1].XValue = (double)pos1;
             }
-            chart1.Series[1].Enabled = true;
-            chart1.Series[1].Color = GraphUtil.CursorGreen;
+            chart1.Series[cursor1Series].Enabled = true;
+            chart1.Series[cursor1Series].Color = GraphUtil.CursorGreen;
             if (pos2 == null)
             {
                 points2[0].XValue = min + (max - min) * 2 / 3;
@@ -809,8 +806,8 @@ namespace PelriRel
                 points2[0].XValue = (double)pos2;
                 points2[1].XValue = (double)pos2;
             }
-            chart1.Series[2].Enabled = true;
-            chart1.Series[2].Color = GraphUtil.CursorBlue;
+            chart1.Series[cursor2Series].Enabled = true;
+            chart1.Series[cursor2Series].Color = GraphUtil.CursorBlue;
 
             chart1.ChartAreas[0].CursorX.LineWidth = 2;
 
@@ -829,8 +826,8 @@ namespace PelriRel
             // Clears the chart's cursor line as well as both cursor series, then resets the
             // readouts.
             chart1.ChartAreas[0].CursorX.Position = double.NaN;
-            chart1.Series[1].Enabled = false;
-            chart1.Series[2].Enabled = false;
+            chart1.Series[cursor1Series].Enabled = false;
+            chart1.Series[cursor2Series].Enabled = false;
 
             this.initCursorData();
 
@@ -938,16 +935,16 @@ namespace PelriRel
             // Cursor X values are kept. Only their readouts are refreshed for the new window.
             if (cursorBtn.CheckState == CheckState.Checked && listView1.SelectedIndices.Count == 1)
             {
-                double cusPos1 = xaxis1.ValueToPixelPosition(chart1.Series[1].Points[0].XValue);
-                double cusPos2 = xaxis1.ValueToPixelPosition(chart1.Series[2].Points[0].XValue);
+                double cusPos1 = xaxis1.ValueToPixelPosition(chart1.Series[cursor1Series].Points[0].XValue);
+                double cusPos2 = xaxis1.ValueToPixelPosition(chart1.Series[cursor2Series].Points[0].XValue);
 
                 double cusVal1 = xaxis1.PixelPositionToValue(cusPos1);
                 double cusVal2 = xaxis1.PixelPositionToValue(cusPos2);
 
-                chart1.Series[1].Points[0].XValue = cusVal1;
-                chart1.Series[1].Points[1].XValue = cusVal1;
-                chart1.Series[2].Points[0].XValue = cusVal2;
-                chart1.Series[2].Points[1].XValue = cusVal2;
+                chart1.Series[cursor1Series].Points[0].XValue = cusVal1;
+                chart1.Series[cursor1Series].Points[1].XValue = cusVal1;
+                chart1.Series[cursor2Series].Points[0].XValue = cusVal2;
+                chart1.Series[cursor2Series].Points[1].XValue = cusVal2;
 
                 this.showCursorData((int)Math.Round(cusVal1 * lineNum / frequency), true);
                 this.showCursorData((int)Math.Round(cusVal2 * lineNum / frequency), false);
@@ -984,8 +981,8 @@ namespace PelriRel
 
             if (cursorBtn.CheckState == CheckState.Checked && listView1.SelectedIndices.Count == 1)
             {
-                double cusPos1 = xaxis1.ValueToPixelPosition(chart1.Series[1].Points[0].XValue);
-                double cusPos2 = xaxis1.ValueToPixelPosition(chart1.Series[2].Points[0].XValue);
+                double cusPos1 = xaxis1.ValueToPixelPosition(chart1.Series[cursor1Series].Points[0].XValue);
+                double cusPos2 = xaxis1.ValueToPixelPosition(chart1.Series[cursor2Series].Points[0].XValue);
 
                 // If either cursor falls outside the plot pixels after the move, the cursor button
                 // is unchecked. That raises CheckedChanged, which hides both cursors.
@@ -994,10 +991,10 @@ namespace PelriRel
                     double cusVal1 = xaxis1.PixelPositionToValue(cusPos1);
                     double cusVal2 = xaxis1.PixelPositionToValue(cusPos2);
 
-                    chart1.Series[1].Points[0].XValue = cusVal1;
-                    chart1.Series[1].Points[1].XValue = cusVal1;
-                    chart1.Series[2].Points[0].XValue = cusVal2;
-                    chart1.Series[2].Points[1].XValue = cusVal2;
+                    chart1.Series[cursor1Series].Points[0].XValue = cusVal1;
+                    chart1.Series[cursor1Series].Points[1].XValue = cusVal1;
+                    chart1.Series[cursor2Series].Points[0].XValue = cusVal2;
+                    chart1.Series[cursor2Series].Points[1].XValue = cusVal2;
 
                     this.showCursorData((int)Math.Round(cusVal1 * lineNum / frequency), true);
                     this.showCursorData((int)Math.Round(cusVal2 * lineNum / frequency), false);
@@ -1124,8 +1121,8 @@ namespace PelriRel
             if (cursorBtn.CheckState == CheckState.Checked && listView1.SelectedIndices.Count == 1)
             {
                 double mx = chart1.ChartAreas[0].AxisX.PixelPositionToValue(e.X);
-                DataPointCollection points1 = chart1.Series[1].Points;
-                DataPointCollection points2 = chart1.Series[2].Points;
+                DataPointCollection points1 = chart1.Series[cursor1Series].Points;
+                DataPointCollection points2 = chart1.Series[cursor2Series].Points;
 
                 chart1.ChartAreas[0].CursorX.Position = mx;
 
@@ -1133,14 +1130,14 @@ namespace PelriRel
                 if (Math.Abs(mx - points1[0].XValue) < Math.Abs(mx - points2[0].XValue))
                 {
                     isMovingCursor1 = true;
-                    chart1.ChartAreas[0].CursorX.LineColor = chart1.Series[1].Color;
-                    chart1.Series[1].Enabled = false;
+                    chart1.ChartAreas[0].CursorX.LineColor = chart1.Series[cursor1Series].Color;
+                    chart1.Series[cursor1Series].Enabled = false;
                 }
                 else
                 {
                     isMovingCursor1 = false;
-                    chart1.ChartAreas[0].CursorX.LineColor = chart1.Series[2].Color;
-                    chart1.Series[2].Enabled = false;
+                    chart1.ChartAreas[0].CursorX.LineColor = chart1.Series[cursor2Series].Color;
+                    chart1.Series[cursor2Series].Enabled = false;
                 }
 
                 this.showCursorData((int)Math.Round(mx * lineNum / frequency), isMovingCursor1);
@@ -1158,8 +1155,8 @@ namespace PelriRel
             }
             if (cursorBtn.CheckState == CheckState.Checked && listView1.SelectedIndices.Count == 1)
             {
-                DataPointCollection points1 = chart1.Series[1].Points;
-                DataPointCollection points2 = chart1.Series[2].Points;
+                DataPointCollection points1 = chart1.Series[cursor1Series].Points;
+                DataPointCollection points2 = chart1.Series[cursor2Series].Points;
                 double mx = chart1.ChartAreas[0].AxisX.PixelPositionToValue(e.X);
 
                 if (isMovingCursor1)
@@ -1195,10 +1192,10 @@ namespace PelriRel
                     }
                 }
 
-                chart1.Series[1].Enabled = true;
-                chart1.Series[2].Enabled = true;
-                chart1.Series[1].Color = GraphUtil.CursorGreen;
-                chart1.Series[2].Color = GraphUtil.CursorBlue;
+                chart1.Series[cursor1Series].Enabled = true;
+                chart1.Series[cursor2Series].Enabled = true;
+                chart1.Series[cursor1Series].Color = GraphUtil.CursorGreen;
+                chart1.Series[cursor2Series].Color = GraphUtil.CursorBlue;
 
                 chart1.ChartAreas[0].CursorX.Position = double.NaN;
             }
@@ -1309,7 +1306,7 @@ namespace PelriRel
 
         #region H5
         /// <summary>
-        /// Measuring point the rows belong to. A move replaces it with the target point.
+        /// Measuring point the rows belong to. A move to another point leaves it as it is.
         /// </summary>
         int selectPointID;
         /// <summary>
@@ -1324,7 +1321,7 @@ namespace PelriRel
             }
             if (h5Btn.CheckState == CheckState.Checked && listView1.SelectedIndices.Count == 1)
             {
-                int h5num = 5; // 5
+                int h5num = 5;
                 high5.Visible = true;
                 high5.BringToFront();
                 high5List.Clear(); 
@@ -1364,7 +1361,7 @@ namespace PelriRel
                 int cntH5 = 1;
                 // Minimum spacing between listed peaks: one bin width, or 1 Hz if bins are
                 // narrower, e.g. 1000 Hz over 800 lines gives 1.25 Hz.
-                double minNo = (frequency > lineNum ? ((double)frequency / (double)lineNum) : 1);
+                double minNo = (frequency > lineNum ? ((double)frequency / lineNum) : 1);
 
                 for (int i = 2; i < maxLine && cntH5 < h5num; i++)
                 {
@@ -1373,7 +1370,7 @@ namespace PelriRel
                     {
                         // A candidate within that spacing of any peak already taken is skipped, so
                         // one broad peak is not listed several times.
-                        if (Math.Abs((data[i].No - data[maxNo[j]].No) * (double)frequency / (double)lineNum) <= minNo) // 第一位で近くを取り除くようにする
+                        if (Math.Abs((data[i].No - data[maxNo[j]].No) * (double)frequency / lineNum) <= minNo) // 第一位で近くを取り除くようにする
                         {
                             skip = false;
                             break;
@@ -1388,8 +1385,8 @@ namespace PelriRel
 
                 for (int i = 0; i < cntH5; i++)
                 {
-                    double x = (double)data[maxNo[i]].No * (double)frequency / (double)lineNum;
-                    double y = (double)data[maxNo[i]].Val;
+                    double x = (double)data[maxNo[i]].No * frequency / lineNum;
+                    double y = data[maxNo[i]].Val;
                     high5List.Items.Add("No." + (i + 1).ToString());
                     high5List.Items[i].SubItems.Add(x.ToString(GraphUtil.MakeFormat2(x)) + " " + xUnit);
                     high5List.Items[i].SubItems.Add(y.ToString(yValueFormat) + " " + yUnit);

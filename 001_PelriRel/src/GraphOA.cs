@@ -105,14 +105,14 @@ namespace PelriRel
 			Type cType;
 			CultureInfo dtCal;
 			ListViewItem listViewItem;
-			int num;
+			int count;
 			int columnCount;
-			string s;
+			string dateText;
 			int unitSetting;
 
 			// oaDatas, listView1 rows and the points of each series share one index.
 			// showCursorData and the delete/move handlers depend on this alignment.
-			num = oaDatas.Count;
+			count = oaDatas.Count;
 
 			//////////////////////////////////////////////////////
 			// 件名、点情報テーブルの列名定義
@@ -151,40 +151,40 @@ namespace PelriRel
 
 			cType = CultureInfo.CurrentCulture.Calendar.GetType();
 			dtCal = new CultureInfo( CultureInfo.CurrentCulture.Name, true);
-			s = null;
-			for (int i2 = 0; i2 < num; i2++)
+			dateText = null;
+			for (int i2 = 0; i2 < count; i2++)
 			{
 				// Gregorian rows use the culture's default text. Japanese rows use the era
 				// pattern, so "gg" prints the era name.
 				if (cType.Name == "GregorianCalendar")
 				{
 					dtCal.DateTimeFormat.Calendar = new GregorianCalendar();
-					s = oaDatas[i2].DateTime.ToString();
+					dateText = oaDatas[i2].DateTime.ToString();
 				} 
 				else if (cType.Name == "JapaneseCalendar")
                 {
 					dtCal.DateTimeFormat.Calendar = new JapaneseCalendar();
-					s = oaDatas[i2].DateTime.ToString("ggyy/MM/dd HH:mm:ss", dtCal);
+					dateText = oaDatas[i2].DateTime.ToString("ggyy/MM/dd HH:mm:ss", dtCal);
 				}
-				this.listView1.Items.Add(s);
+				this.listView1.Items.Add(dateText);
 
 				// 測定時の単位設定値
-				int unitSetting2;
+				int dataUnit;
 				// Uses the same fallback as drawOAGraph, so list values and plotted values use the
 				// same coefficient.
 				if (oaDatas[i2].UnitSetting != null)
 				{
-					unitSetting2 = oaDatas[i2].UnitSetting.GetValueOrDefault();
+					dataUnit = oaDatas[i2].UnitSetting.GetValueOrDefault();
 				}
 				else
 				{
-					unitSetting2 = 0;
+					dataUnit = 0;
 				}
 				
 				// Converts from the unit in force at measurement time to the current unit setting.
-				double num2 = GraphUtil.OACalcCoef((DBUnit.UnitType)unitSetting, unitSetting2, mode);
-				this.listView1.Items[i2].SubItems.Add((oaDatas[i2].MeasData[pickupMode, 0].GetValueOrDefault(0.0) * num2).ToString("0.000000"));
-				this.listView1.Items[i2].SubItems.Add((oaDatas[i2].MeasData[pickupMode, 1].GetValueOrDefault(0.0) * num2).ToString("0.000000"));
+				double coef = GraphUtil.OACalcCoef((DBUnit.UnitType)unitSetting, dataUnit, mode);
+				this.listView1.Items[i2].SubItems.Add((oaDatas[i2].MeasData[pickupMode, 0].GetValueOrDefault(0.0) * coef).ToString("0.000000"));
+				this.listView1.Items[i2].SubItems.Add((oaDatas[i2].MeasData[pickupMode, 1].GetValueOrDefault(0.0) * coef).ToString("0.000000"));
 				// C.F. is not scaled because it is a ratio of PEAK to RMS, which are in the same
 				// unit, so the coefficient would cancel.
 				this.listView1.Items[i2].SubItems.Add(oaDatas[i2].MeasData[pickupMode, 2].GetValueOrDefault(0.0).ToString("0.000000"));
@@ -239,17 +239,17 @@ namespace PelriRel
 			Series seriesRms = new Series("RMS", 1);
 			Series seriesPeak = new Series("PEAK", 1);
 			Series seriesCf = new Series("C.F.", 1);
-            int i, num;
-            double num2, maxRms, maxPeak;
+            int i, count;
+            double maxCf, maxRms, maxPeak;
 
 			////////////////////////////////////////
 			// 系列にデータを追加
 			////////////////////////////////////////
-			num = oaDatas.Count;
+			count = oaDatas.Count;
 
 
 
-			for (i = 0; i < num; i++)
+			for (i = 0; i < count; i++)
 			{
 				// 測定時の単位設定
 				int unitSetting;
@@ -271,8 +271,8 @@ namespace PelriRel
 			maxRms = seriesRms.Points.FindMaxByValue().YValues[0];		// RMSの最大値
 			maxPeak = seriesPeak.Points.FindMaxByValue().YValues[0];	// Peak値の最大値
 			this.maxY1 = GraphUtil.CalcYMax(Math.Max(maxRms, maxPeak));
-			num2 = seriesCf.Points.FindMaxByValue().YValues[0]; ;	// C.F.値の最大値
-			this.maxY2 = GraphUtil.CalcYMax(num2);
+			maxCf = seriesCf.Points.FindMaxByValue().YValues[0];	// C.F.値の最大値
+			this.maxY2 = GraphUtil.CalcYMax(maxCf);
 			// Removes the designer's placeholder series and, on redraw after delete or move, the
 			// previous three series.
 			this.chart1.Series.Clear();
@@ -280,7 +280,7 @@ namespace PelriRel
 			////////////////////////////////////////
 			// axisX based on maximum date to minimum date
 			////////////////////////////////////////
-			this.maxDateTimeBin = oaDatas[num - 1].DateTime.ToOADate();
+			this.maxDateTimeBin = oaDatas[count - 1].DateTime.ToOADate();
 			this.minDateTimeBin = oaDatas[0].DateTime.ToOADate();
 			
 			// axixY
@@ -362,27 +362,27 @@ namespace PelriRel
 			// Only the lower area shows date labels, since labels on the upper area's X axes are
 			// disabled in the designer.
 			Axis axisX = this.chart1.ChartAreas[0].AxisX;
-			Axis axisXt = this.chart1.ChartAreas[1].AxisX;
+			Axis lowerAxisX = this.chart1.ChartAreas[1].AxisX;
 			double max = axisX.Maximum;
 			double min = axisX.Minimum;
-			axisX.MajorGrid.Interval = (max - min) / 4.0;
-			axisXt.MajorGrid.Interval = (max - min) / 4.0;
+			axisX.MajorGrid.Interval = (max - min) / axisXInterval;
+			lowerAxisX.MajorGrid.Interval = (max - min) / axisXInterval;
 			// Cleared first so each redraw replaces rather than appends the five labels.
-			axisXt.CustomLabels.Clear();
+			lowerAxisX.CustomLabels.Clear();
 
 			// この間隔によって，ラベル(axis(i))の表示を切り替える。
-			for (int i = 0; i <= 4; i++)
+			for (int i = 0; i <= axisXInterval; i++)
 			{
-				double p = min + (max - min) * (double)i / 4.0;
+				double p = min + (max - min) * i / axisXInterval;
 				// Every label spans ±1/8 of the range around its tick. For a range of 40000 to
 				// 40004 (days), ticks fall at 40000, 40001 … 40004 and each label covers ±0.5 day.
-				double v = (min + (max - min) * (double)(i+1) / 4.0 - p) / 2.0; // ラベル幅の半分
+				double v = (min + (max - min) * (i+1) / axisXInterval - p) / 2.0; // ラベル幅の半分
 
 				// ラベルの値を求める
 				DateTime dt = System.DateTime.FromOADate(p);
 				string str = dt.ToShortDateString() + "\n" + dt.ToShortTimeString();
 				
-				axisXt.CustomLabels.Add(p - v, p + v, str);
+				lowerAxisX.CustomLabels.Add(p - v, p + v, str);
 			}
 
 		}
@@ -403,7 +403,7 @@ namespace PelriRel
 				double min = axisY.Minimum;
 				// Four grid divisions over the current range. For example, 0 to 2.0 gives lines
 				// every 0.5.
-				double interval = (max - min) / 4.0;
+				double interval = (max - min) / axisYInterval;
 				axisY.MajorGrid.Interval = interval;
 				axisY.MajorTickMark.Interval = interval;
 				axisYt.MajorGrid.Interval = interval;
@@ -427,7 +427,7 @@ namespace PelriRel
 				for (int i = 0; i < 2; i++)
 				{
 					ChartArea ca = this.chart1.ChartAreas[i];
-					ca.CursorX.Position = ca.AxisX.PixelPositionToValue((double)e.X);
+					ca.CursorX.Position = ca.AxisX.PixelPositionToValue(e.X);
 				}
 				showCursorData(e.X);
 			}
@@ -445,7 +445,7 @@ namespace PelriRel
 				// wins. The values come from the list text, which is already converted to the
 				// current unit, and are reformatted with the axis formats.
 				double pos = this.chart1.ChartAreas[0].AxisX.ValueToPixelPosition(this.chart1.Series[0].Points[i].XValue);
-				if (Math.Abs(pos - (double)cursorPos) < 2.0)
+				if (Math.Abs(pos - cursorPos) < 2.0)
 				{
 					this.labelDataTime.Text = this.listView1.Items[i].Text;
 					this.labelRMS.Text = System.Convert.ToDouble(this.listView1.Items[i].SubItems[1].Text).ToString(this.yValue1Format);
@@ -475,7 +475,7 @@ namespace PelriRel
 				for (int i = 0; i < 2; i++)
 				{
 					ChartArea ca = this.chart1.ChartAreas[i];
-					ca.CursorX.Position = ca.AxisX.PixelPositionToValue((double)e.X);
+					ca.CursorX.Position = ca.AxisX.PixelPositionToValue(e.X);
 				}
 				showCursorData(e.X);
 			}
@@ -856,10 +856,10 @@ namespace PelriRel
 			{
 				int i = (text == this.maxY1text) ? 0 : 1;
 				Axis axisY = this.chart1.ChartAreas[i].AxisY;
-				Axis axisX2 = this.chart1.ChartAreas[i].AxisY2;
+				Axis axisYt = this.chart1.ChartAreas[i].AxisY2;
 				axisY.Maximum = max;
-				axisX2.Maximum = max;
-				GraphUtil.SetIntervalY(axisY, axisX2);
+				axisYt.Maximum = max;
+				GraphUtil.SetIntervalY(axisY, axisYt);
 			}
 			this.drawAxisY();
 		}
@@ -929,13 +929,13 @@ namespace PelriRel
 			}
 			
 			// 表示中点を初期値とした選択試験点参照
-			using (SelectMoveForm sdf = new SelectMoveForm(this.selectPointID))
+			using (SelectMoveForm form = new SelectMoveForm(this.selectPointID))
 			{
 			// ボタンがOKの時
-			if (sdf.ShowDialog(this) == DialogResult.OK)
+			if (form.ShowDialog(this) == DialogResult.OK)
 			{
 				// 選択した点IDを取得
-				int selPointID = sdf.SelectPointID;
+				int selPointID = form.SelectPointID;
 				// 現在の試験点と同一か確認する（同一点ではない場合のみ下行へ
 				// selectPointIDがOAGraphへ渡されたtreeNodeから作成したためPointIDが格納されている)
 				if( this.selectPointID != selPointID ){

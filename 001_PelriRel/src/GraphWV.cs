@@ -158,8 +158,8 @@ namespace PelriRel
 			listView1.Columns.Add(title3, 60);
 			listView1.Columns.Add(title4, 60);
 
-			string dateFormat = null;
-			Type tDateFormat = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetType();
+			string dateText = null;
+			Type calendarType = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetType();
 			System.Globalization.CultureInfo ciDateFormat = new System.Globalization.CultureInfo(System.Globalization.CultureInfo.CurrentCulture.Name, true);
 
 			//ピックアップモードの末尾の文字で波形データを絞り込む
@@ -176,34 +176,34 @@ namespace PelriRel
 				strMeasMode = strPickupMode.Substring(strPickupMode.Length - 1, 1);
 			}
 
-			for (int modeIndex = 0; modeIndex < wvDatas.Count; modeIndex++)
+			for (int i = 0; i < wvDatas.Count; i++)
 			{
-				if (wvDatas[modeIndex].Mode.IndexOf(strMeasMode) >= 0)
+				if (wvDatas[i].Mode.IndexOf(strMeasMode) >= 0)
 				{
-					if (tDateFormat.Name == "GregorianCalendar")
+					if (calendarType.Name == "GregorianCalendar")
 					{
 						ciDateFormat.DateTimeFormat.Calendar = new System.Globalization.GregorianCalendar();
-						dateFormat = wvDatas[modeIndex].DateTime.ToString();
+						dateText = wvDatas[i].DateTime.ToString();
 					}
-					else if (tDateFormat.Name == "JapaneseCalendar")
+					else if (calendarType.Name == "JapaneseCalendar")
 					{
 						ciDateFormat.DateTimeFormat.Calendar = new System.Globalization.JapaneseCalendar();
-						dateFormat = wvDatas[modeIndex].DateTime.ToString("ggyy/MM/dd HH:mm:ss", ciDateFormat);
+						dateText = wvDatas[i].DateTime.ToString("ggyy/MM/dd HH:mm:ss", ciDateFormat);
 					}
-					ListViewItem item = listView1.Items.Add(dateFormat);
-					item.SubItems.Add(wvDatas[modeIndex].Sampling.ToString());
-					if (wvDatas[modeIndex].Time >= 10000)
+					ListViewItem item = listView1.Items.Add(dateText);
+					item.SubItems.Add(wvDatas[i].Sampling.ToString());
+					if (wvDatas[i].Time >= 10000)
 					{
 						// Times of 10000 or more are taken as microseconds and divided by
 						// 1,000,000, so 1,600,000 is shown as 1.600000. A null time is shown as 0.
-						item.SubItems.Add((wvDatas[modeIndex].Time / 1000000).GetValueOrDefault(0).ToString("#0.000000"));
+						item.SubItems.Add((wvDatas[i].Time / 1000000).GetValueOrDefault(0).ToString("#0.000000"));
 					}
 					else{
-						item.SubItems.Add(wvDatas[modeIndex].Time.GetValueOrDefault(0).ToString("#0.000000"));
+						item.SubItems.Add(wvDatas[i].Time.GetValueOrDefault(0).ToString("#0.000000"));
 					}
-					item.SubItems.Add(wvDatas[modeIndex].Remark.ToString());
-					item.Tag = wvDatas[modeIndex];
-					this.wvDatasIndex.Add(modeIndex);
+					item.SubItems.Add(wvDatas[i].Remark.ToString());
+					item.Tag = wvDatas[i];
+					this.wvDatasIndex.Add(i);
 				}
 			}
 
@@ -237,15 +237,15 @@ namespace PelriRel
 			initCursorData();
 
 			// 単位ラベル設定
-			string strYunit = "sec";
+			string xUnit = "sec";
 			// The unit text comes from the header row's sixth column, which the constructor fills.
-			string strXunit = listView2.Items[0].SubItems[5].Text;
-			timeUnit1Label.Text = strYunit;
-			timeUnit2Label.Text = strYunit;
-			timeUnit3Label.Text = strYunit;
-			accelUnit1Label.Text = strXunit;
-			accelUnit2Label.Text = strXunit;
-			accelUnit3Label.Text = strXunit;
+			string yUnit = listView2.Items[0].SubItems[5].Text;
+			timeUnit1Label.Text = xUnit;
+			timeUnit2Label.Text = xUnit;
+			timeUnit3Label.Text = xUnit;
+			accelUnit1Label.Text = yUnit;
+			accelUnit2Label.Text = yUnit;
+			accelUnit3Label.Text = yUnit;
 
 			// 系列の作成
 			Series graphData = new Series("name", 1);
@@ -263,13 +263,13 @@ namespace PelriRel
 			// 周波数データ設定
 			frequency = System.Convert.ToInt32(listView1.Items[itemID].SubItems[1].Text);
 
-			Database.WVData csv = (Database.WVData)listView1.Items[itemID].Tag;
-			if (csv == null)
+			Database.WVData selectData = (Database.WVData)listView1.Items[itemID].Tag;
+			if (selectData == null)
 			{
 				return;
 			}
 
-			string wvPath = csv.FolderFile;
+			string wvPath = selectData.FolderFile;
 
 			// ファイルの読込
 			enableButtons(false);
@@ -551,7 +551,7 @@ namespace PelriRel
 			xScale = 1;
 
 			// タイトルを設定
-			chart1.Titles[0].Text = strXunit;
+			chart1.Titles[0].Text = yUnit;
 			chart1.Titles[1].Text = xUnitComment;
 
 			// The scroll bar is reset to the middle step, 3, for every newly drawn recording.
@@ -1238,10 +1238,9 @@ namespace PelriRel
 
 		private void miSaveCSV_Click(object sender, EventArgs e)
 		{
-			int lNum = lineNum;
 			// The CSV is split into files of at most 7680 samples, rounded up. 20,000 samples give
 			// 3 files holding 7680, 7680 and 4640 samples.
-			int fileCount = (lNum + 7680 - 1) / 7680;
+			int fileCount = (lineNum + 7680 - 1) / 7680;
 			using (SaveFileDialog saveFileDialog1 = new SaveFileDialog())
 			{
 				saveFileDialog1.DefaultExt = MainForm.csvExt;
@@ -1255,24 +1254,24 @@ namespace PelriRel
 						// AddExtension makes sure the chosen name has an extension, so a dot is
 						// present to cut at.
 						int n = saveFileDialog1.FileName.LastIndexOf('.');
-						string fFM = saveFileDialog1.FileName.Substring(0, n);
+						string baseName = saveFileDialog1.FileName.Substring(0, n);
 						for (int fileCountNum = 0; fileCountNum < fileCount; fileCountNum++)
 						{
-							int Val = 7680;
+							int sampleCount = 7680;
 							if (fileCountNum == fileCount - 1)
 							{
-								Val = lNum - (fileCountNum) * 7680;
+								sampleCount = lineNum - (fileCountNum) * 7680;
 							}
 							string fileName;
 							// A suffix _1, _2 and so on is added only when more than one file is
 							// written.
 							if (fileCount <= 1)
 							{
-								fileName = fFM + "." + MainForm.csvExt;
+								fileName = baseName + "." + MainForm.csvExt;
 							}
 							else
 							{
-								fileName = fFM + "_" + (fileCountNum + 1).ToString() + "." + MainForm.csvExt;
+								fileName = baseName + "_" + (fileCountNum + 1).ToString() + "." + MainForm.csvExt;
 							}
 							using (StreamWriter sw = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
 							{
@@ -1307,12 +1306,12 @@ namespace PelriRel
 								line += listView2.Items[0].SubItems[5].Text + ",,,";
 								sw.WriteLine(line);
 								sw.WriteLine(Properties.Resources.strWVData);
-								int ValS=fileCountNum*7680;
-								for (int i = ValS; i < ValS + Val; i++)
+								int startIndex=fileCountNum*7680;
+								for (int i = startIndex; i < startIndex + sampleCount; i++)
 								{
 									// The exported values are the processed points shown on the
 									// chart, not the raw file samples.
-									sw.WriteLine(chart1.Series[0].Points[i].YValues[0].ToString("#0.000000"));
+									sw.WriteLine(chart1.Series[graphSeries].Points[i].YValues[0].ToString("#0.000000"));
 								}
 
 							}
