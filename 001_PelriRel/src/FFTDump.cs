@@ -59,8 +59,8 @@ namespace PelriRel
                 // Every call starts from an empty list, so reading again replaces the previous
                 // result instead of appending to it.
                 fftDumpDatas = new List<FFTDumpData>();
-                int pntid, machid;
-                string pntname, machname;
+                int plantid, machid;
+                string plantname, machname;
                 List<int> IDList;
                 List<string> NameList;
                 List<int> childIDList;
@@ -88,13 +88,12 @@ namespace PelriRel
                 }
                 else if (level == (int)Database.NodeType.Machine)
                 {
-                    // For a machine, the parent lookup supplies the plant name; despite its name,
-                    // pntname holds the plant here.
-                    Database.GetParent(Database.MasterDBPath, id, level, out pntid, out pntname);
+                    // For a machine, the parent lookup supplies the plant name.
+                    Database.GetParent(Database.MasterDBPath, id, level, out plantid, out plantname);
                     Database.GetChildren(Database.MasterDBPath, id, level, out IDList, out NameList);
                     for (int m = 0; m < IDList.Count; ++m)
                     {
-                        if (addData(pntname, name, NameList[m], IDList[m]) == false)
+                        if (addData(plantname, name, NameList[m], IDList[m]) == false)
                         {
                             return false;
                         }
@@ -104,8 +103,8 @@ namespace PelriRel
                 {
                     // For a point, climb twice: point to machine, then machine to plant.
                     Database.GetParent(Database.MasterDBPath, id, level, out machid, out machname);
-                    Database.GetParent(Database.MasterDBPath, machid, level - 1, out pntid, out pntname);
-                    if (addData(pntname, machname, name, id) == false)
+                    Database.GetParent(Database.MasterDBPath, machid, level - 1, out plantid, out plantname);
+                    if (addData(plantname, machname, name, id) == false)
                     {
                         return false;
                     }
@@ -129,8 +128,8 @@ namespace PelriRel
         {
             try
             {
-                double data;
-                int num;
+                double value;
+                int lineIndex;
                 List<Database.FFTData> DBDatas = new List<Database.FFTData>();
                 Database.PointData pntData;
 
@@ -140,22 +139,22 @@ namespace PelriRel
                 DBMeasData.ReadFFTData(Database.MasterDBPath, pointID.ToString(), DBDatas);	//　日付異常（明らかに不正な日付）があった場合は例外が捕捉される
                 for (int i = 0; i < DBDatas.Count; ++i)
                 {
-                    FFTDumpData data2 = new FFTDumpData();
-                    data2.PlantName = plantName;
-                    data2.MachineName = machineName;
-                    data2.PointName = pointName;
-                    data2.Direction = pntData.Direction;
-                    data2.Mode = DBDatas[i].Mode;
-                    data2.DateTime = DBDatas[i].DateTime.ToString();
-                    data2.Remark = DBDatas[i].Remark;
+                    FFTDumpData dumpData = new FFTDumpData();
+                    dumpData.PlantName = plantName;
+                    dumpData.MachineName = machineName;
+                    dumpData.PointName = pointName;
+                    dumpData.Direction = pntData.Direction;
+                    dumpData.Mode = DBDatas[i].Mode;
+                    dumpData.DateTime = DBDatas[i].DateTime.ToString();
+                    dumpData.Remark = DBDatas[i].Remark;
                     // A null database value becomes 0, which leaves an empty column.
-                    data2.LineNum = DBDatas[i].Line ?? default(int);
+                    dumpData.LineNum = DBDatas[i].Line ?? default(int);
                     // The stored line value is divided by 1.28 to get the number of values read
                     // from the file, e.g. 512 / 1.28 = 400 and 1600 / 1.28 = 1250. int.Parse
                     // throws if the quotient has a fraction; the outer catch then reports the
                     // failure.
-                    data2.LineNum = int.Parse((data2.LineNum / 1.28).ToString());
-                    data2.Frequency = DBDatas[i].Frequency ?? default(int);
+                    dumpData.LineNum = int.Parse((dumpData.LineNum / 1.28).ToString());
+                    dumpData.Frequency = DBDatas[i].Frequency ?? default(int);
 
                     //ファイルパス設定
                     string FileName = DBDatas[i].FolderFile;
@@ -163,7 +162,7 @@ namespace PelriRel
                     //単位系設定
                     int UnitSetting = DBUnit.GetUnitSetting(Database.MasterDBPath);
                     //測定状態
-                    int PickupModeValue = Database.GetPickupModeValue(data2.Mode);
+                    int PickupModeValue = Database.GetPickupModeValue(dumpData.Mode);
                     // A negative value means the mode maps to no pickup mode, so there is no unit
                     // or coefficient for it and the record is left out.
                     if (PickupModeValue >= 0)
@@ -173,7 +172,7 @@ namespace PelriRel
                         //振幅値補正用の係数を計算
                         double coef = GraphUtil.CalcCoef((DBUnit.UnitType)UnitSetting, Amplitude, (Database.PickupMode)PickupModeValue);
                         //単位設定
-                        data2.Unit = DBUnit.UnitNames[PickupModeValue, UnitSetting];
+                        dumpData.Unit = DBUnit.UnitNames[PickupModeValue, UnitSetting];
 
                         //FFTファイルから各列のデータを読み込み
                         try
@@ -184,30 +183,30 @@ namespace PelriRel
 
                                 // Modes starting with "S" or "E" get an extra factor of 2.56 on
                                 // top of the range coefficient.
-                                if (data2.Mode.Substring(0, 1) == "S" || data2.Mode.Substring(0, 1) == "E")
+                                if (dumpData.Mode.Substring(0, 1) == "S" || dumpData.Mode.Substring(0, 1) == "E")
                                 {
                                     coef *= 2.56;
                                 }
 
                                 //FFTデータ読み込み
-                                for (num = 0; num < data2.LineNum; ++num)
+                                for (lineIndex = 0; lineIndex < dumpData.LineNum; ++lineIndex)
                                 {
                                     // The file holds consecutive 8-byte doubles. Reading past the
                                     // end throws, so a file shorter than LineNum values fails this
                                     // point.
-                                    data = fftReader.ReadDouble();
+                                    value = fftReader.ReadDouble();
 
                                     //エンディアン補正用データ配列を生成
-                                    byte[] changeEndian = BitConverter.GetBytes(data);
+                                    byte[] changeEndian = BitConverter.GetBytes(value);
                                     //データの入れ替え
                                     Array.Reverse(changeEndian);
                                     //値・カウントデータに変換
-                                    data = BitConverter.ToDouble(changeEndian, 0);
+                                    value = BitConverter.ToDouble(changeEndian, 0);
 
                                     // The byte order is reversed before conversion because the
                                     // stored doubles have the opposite byte order from the one
                                     // BitConverter reads.
-                                    data2.Data[num] = data * coef;
+                                    dumpData.Data[lineIndex] = value * coef;
                                 }
                             }
                         }
@@ -218,7 +217,7 @@ namespace PelriRel
                         }
                         // Added only after the whole file has been read, so a spectrum that fails
                         // to read never appears half-filled.
-                        fftDumpDatas.Add(data2);
+                        fftDumpDatas.Add(dumpData);
                     }
                 }
                 return true;
@@ -370,12 +369,12 @@ namespace PelriRel
                         {
                             line = "";                            
 
-                            for (int rowi = start; rowi < end; ++rowi)
+                            for (int columni = start; columni < end; ++columni)
                             {
                                 line += ",";
-                                if (linei < fftDumpDatas[rowi].LineNum)
+                                if (linei < fftDumpDatas[columni].LineNum)
                                 {
-                                    line += fftDumpDatas[rowi].Data[linei].ToString("#0.000000");
+                                    line += fftDumpDatas[columni].Data[linei].ToString("#0.000000");
                                 }
                             }
                             sw.WriteLine(line);

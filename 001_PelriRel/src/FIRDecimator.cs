@@ -145,14 +145,14 @@ namespace PelriRel
 
 
 		/// <summary>
-		/// Produces no output until aTapCount samples have arrived. After that it emits one sum
-		/// every aDecimationFactor inputs, so the first output appears at input index aTapCount +
+		/// Produces no output until tapCount samples have arrived. After that it emits one sum
+		/// every aDecimationFactor inputs, so the first output appears at input index tapCount +
 		/// aDecimationFactor - 2.
 		/// </summary>
 		public static double[] FIRDecimate(double[] aInput, double[] aCoefficients, int aDecimationFactor)
 		{
-			int aTapCount = aCoefficients.Length;
-			double[] sampleBuffer = new double[aTapCount];
+			int tapCount = aCoefficients.Length;
+			double[] sampleBuffer = new double[tapCount];
 			List<double> outputBuffer = new List<double>();
 			int sampleIndex = 0;
 			bool sampleBufferIsFull = false;
@@ -163,7 +163,7 @@ namespace PelriRel
 			{
 				sampleBuffer[sampleIndex++] = aInput[i];
 
-				if (sampleIndex == aTapCount)
+				if (sampleIndex == tapCount)
 				{
 					sampleBufferIsFull = true;
 					sampleIndex = 0;
@@ -175,9 +175,9 @@ namespace PelriRel
 					{
 						result = 0;
 						//FIRフィルター
-						for (int cpcIndex = 0, sbIndex = sampleIndex; cpcIndex < aTapCount; cpcIndex++)
+						for (int cpcIndex = 0, sbIndex = sampleIndex; cpcIndex < tapCount; cpcIndex++)
 						{
-							if (sbIndex == aTapCount)
+							if (sbIndex == tapCount)
 							{
 								sbIndex = 0;
 							}

@@ -94,7 +94,6 @@ namespace PelriRel {
             float sizeWidthRate = float.Parse(chart1.Width.ToString()) / float.Parse(sizeX.ToString());
             float sizeHeightRate = float.Parse(chart1.Height.ToString()) / float.Parse(sizeY.ToString());
             float locationWidthRate = float.Parse(chart1.Left.ToString()) / float.Parse(locationX.ToString());
-            float locationHeightRate = float.Parse(chart1.Top.ToString()) / float.Parse(locationY.ToString());
 
             maxY1text.Left = (int)(float.Parse(maxY1text.Left.ToString()) * locationWidthRate);
             maxY1text.Width = (int)(float.Parse(maxY1text.Width.ToString()) * sizeWidthRate);
@@ -172,13 +171,11 @@ namespace PelriRel {
                 double max = ax1.Maximum;
                 double min = ax1.Minimum;
                 double width = max - min;    //現在の表示範囲
-                DateTime _size = new DateTime(0);
-                long _min = 10L;
-                // Ticks are 100 ns, so this is 10 minutes. A time-only DateTime converts by
-                // ToOADate to a fraction of a day (10/1440 ≈ 0.00694). Zooming in therefore stops
-                // once the view is 20 minutes or less, which keeps the halved view at no less than
-                // 10 minutes.
-                DateTime size = new DateTime(_min * 60 * 1000 * 1000 * 10);
+                long minMin = 10;
+                // Ten minutes as a time-only DateTime, which ToOADate converts to a fraction of a
+                // day (10/1440 ≈ 0.00694). Zooming in therefore stops once the view is 20 minutes
+                // or less, which keeps the halved view at no less than 10 minutes.
+                DateTime size = new DateTime(minMin * TimeSpan.TicksPerMinute);
                 if (width > size.ToOADate() * 2) {
                     // The left edge stays fixed; for example, an 8-hour view becomes the first 4
                     // hours.
@@ -377,7 +374,7 @@ namespace PelriRel {
                 ay.LabelStyle.Format = fmt;
                 ay2.LabelStyle.Format = fmt;
                 // Setting Text raises TextChanged. changeYRate returns early here because the
-                // series were cleared at 316, but the axis label format and the cursor format are
+                // series were cleared above, but the axis label format and the cursor format are
                 // still taken from the text.
                 if (j == 0) maxY1text.Text = maxY1.ToString(fmt);
                 else maxY2text.Text = maxY2.ToString(fmt);

@@ -294,7 +294,7 @@ namespace PelriRel
                 case WindowEnum.FlatTop:
                     // The five-term flat-top sum is divided by a constant that brings its average
                     // gain near 1 for amplitude readings.
-                    lResult = (0.21557894349098206 - 0.41663157939910889 * Math.Cos(2.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.27726316452026367 * Math.Cos(4.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) - 0.083578944206237793 * Math.Cos(6.0 * 3.1415926535897931 * (double)aIndex / (double)aSize) + 0.0069473679177463055 * Math.Cos(8.0 * 3.1415926535897931 * (double)aIndex / (double)aSize)) / 0.2199999988079071;
+                    lResult = (0.21557894349098206 - 0.41663157939910889 * Math.Cos(2.0 * Math.PI * aIndex / aSize) + 0.27726316452026367 * Math.Cos(4.0 * Math.PI * aIndex / aSize) - 0.083578944206237793 * Math.Cos(6.0 * Math.PI * aIndex / aSize) + 0.0069473679177463055 * Math.Cos(8.0 * Math.PI * aIndex / aSize)) / 0.2199999988079071;
                     break;
             }
             return lResult;

@@ -238,7 +238,7 @@ namespace PelriRel
                     {
                         // Next power of two at or above the length, e.g. 1000 gives 1024; the FFT
                         // core needs that.
-                        int mLength = (int)Math.Pow(2, Math.Ceiling(Math.Log10((double)ReSamplingLength) / Math.Log10(2)));
+                        int mLength = (int)Math.Pow(2, Math.Ceiling(Math.Log10(ReSamplingLength) / Math.Log10(2)));
                         if (mLength != ReSamplingLength)
                         {
                             double[] newdata = GraphUtil.Copy(aSignal.Data);
@@ -291,15 +291,15 @@ namespace PelriRel
                 //FIR band pass in Freq domain
                 int length = aSignal.Data.Count - 1;
                 double[] x = SignalExtras.FFT(aSignal.Data, 0, length, SignalExtras.WindowEnum.Rectangular);
-                double FS = aSignal.SampleRate / length;
+                double hzPerBin = aSignal.SampleRate / length;
                 // Bins round up, e.g. 500 Hz at 6.25 Hz per bin gives bin 80; both edges are
                 // clamped below the Nyquist bin.
-                int StartBin = (int)Math.Ceiling(aStartHz / FS);
+                int StartBin = (int)Math.Ceiling(aStartHz / hzPerBin);
                 if (StartBin > (length / 2))
                 {
                     StartBin = (length / 2) - 1;
                 }
-                int EndBin = (int)Math.Ceiling(aEndHz / FS);
+                int EndBin = (int)Math.Ceiling(aEndHz / hzPerBin);
                 if (EndBin > (length / 2))
                 {
                     EndBin = (length / 2) - 1;
@@ -347,10 +347,10 @@ namespace PelriRel
         }
 
         /// <summary>
-        /// Second-order low-pass biquad coefficients in the standard cookbook form; Fmax is the
-        /// sample rate, truncated to int by the caller.
+        /// Second-order low-pass biquad coefficients in the standard cookbook form; sampleRate is
+        /// the sample rate, truncated to int by the caller.
         /// </summary>
-        public static lpf_para MITEVIO_LPF_set(int Fmax, double cutoff, double Q)
+        public static lpf_para MITEVIO_LPF_set(int sampleRate, double cutoff, double Q)
         {
             lpf_para temp = new lpf_para();
             /* b0 b1 b2 a0 a1 a2 */
@@ -358,7 +358,7 @@ namespace PelriRel
             double cos;
             double sin;
             double al;
-            w = 2 * Math.PI * cutoff / Fmax;
+            w = 2 * Math.PI * cutoff / sampleRate;
             sin = Math.Sin(w);
             cos = Math.Cos(w);
             al = sin / (2.0 * Q);
@@ -413,7 +413,7 @@ namespace PelriRel
                                 NSigBuffer[i] = 0;
                             }
                         }
-                        ASignal.SampleRate = (double)(ASignal.SampleRate * AMultiplier);
+                        ASignal.SampleRate = ASignal.SampleRate * AMultiplier;
                         ASignal.Data = GraphUtil.ReSize(ASignal.Data, NSigBuffer.Length);
                         GraphUtil.Copy(NSigBuffer, ASignal.Data);
                     }
@@ -429,10 +429,10 @@ namespace PelriRel
                         while (i < OSigBuffer.Length && Samples < NSigBuffer.Length)
                         {
                             NSigBuffer[Samples] = OSigBuffer[i];
-                            i = (i) + Step;
+                            i = i + Step;
                             Samples++;
                         }
-                        ASignal.SampleRate = (double)(ASignal.SampleRate / AMultiplier);
+                        ASignal.SampleRate = ASignal.SampleRate / AMultiplier;
                         ASignal.Data = GraphUtil.ReSize(ASignal.Data, NSigBuffer.Length);
                         GraphUtil.Copy(NSigBuffer, ASignal.Data);
                     }

@@ -42,12 +42,11 @@ namespace PelriRel
         public static void Differentiate(DataPointCollection AInput, double AInterval, double AScale)
         {
             int count = AInput.Count;
-            double interval = AInterval;
             double lagValue = 0;
             double U = 0;
             for (int i = 0; i < count; i++)
             {
-                U = AInput[i].YValues[0] / interval;
+                U = AInput[i].YValues[0] / AInterval;
                 AInput[i].YValues[0] = (U - lagValue) / AScale;
                 lagValue = U;
             }
