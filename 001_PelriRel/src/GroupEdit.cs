@@ -184,12 +184,12 @@ namespace PelriRel {
 				// asks nothing. A result of -1 keeps the dialog open, and above 0 asks before
 				// overwriting.
 				if (GroupName != groupNameText.Text) {
-					int isExist = DBGroup.IsGroupNameExist(Database.MasterDBPath, groupNameText.Text);
-					if (isExist == -1) {
+					int existingGroupID = DBGroup.IsGroupNameExist(Database.MasterDBPath, groupNameText.Text);
+					if (existingGroupID == -1) {
 						DialogResult = DialogResult.None;
 						return;
 					}
-					if (isExist > 0) {
+					if (existingGroupID > 0) {
 						if (MessageBox.Show(Properties.Resources.msgOverWriteGroupConfirm, "", MessageBoxButtons.YesNo) != DialogResult.Yes) {
 							DialogResult = DialogResult.None;
 							return;

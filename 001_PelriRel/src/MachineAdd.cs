@@ -20,12 +20,12 @@ namespace PelriRel
 
 			mainForm = f;
 
-			List<Database.MemoMachine> work;
-			DBMemo.GetMachineLabelTable(Database.MasterDBPath, out work);
-			int n = work.Count;
+			List<Database.MemoMachine> labels;
+			DBMemo.GetMachineLabelTable(Database.MasterDBPath, out labels);
+			int n = labels.Count;
 			Database.MemoMachine item;
 			for (int i = 0; i < n; i++) {
-				item = work[i];
+				item = labels[i];
 				memoList1.Items.Add(item.MemoLabel ?? "");
 				memoList2.Items.Add(item.MemoLabel ?? "");
 				memoList3.Items.Add(item.MemoLabel ?? "");
@@ -57,22 +57,21 @@ namespace PelriRel
 					return;
 				}
 
-				Database.MachineData work;
+				Database.MachineData machine;
 				int pNodeID = mainForm.GetSelectedNodeObjectID();
-				if (DBMachine.SearchMachine(Database.MasterDBPath, machineNameText.Text, pNodeID, out work)) {
+				if (DBMachine.SearchMachine(Database.MasterDBPath, machineNameText.Text, pNodeID, out machine)) {
 					// A MachineID of zero from the search means no machine under the node has this
 					// name.
-					if (work.MachineID == 0) {
-						work.Name = machineNameText.Text;
-						work.MachineNo = Resources.strDummy;
+					if (machine.MachineID == 0) {
+						machine.Name = machineNameText.Text;
+						machine.MachineNo = Resources.strDummy;
 						// Memo slots are stored 1-based, so list index 0 is saved as 1.
-						work.Memo1 = memoList1.SelectedIndex + 1;
-						work.Memo2 = memoList2.SelectedIndex + 1;
-						work.Memo3 = memoList3.SelectedIndex + 1;
-						work.Memo4 = memoList4.SelectedIndex + 1;
-						work.Memo5 = memoList5.SelectedIndex + 1;
-						work.MachineID = DBMachine.SetMachine(Database.MasterDBPath, pNodeID, 0, work);
-						string strMemoLabel = memoList1.GetItemText(memoList1.SelectedItem);
+						machine.Memo1 = memoList1.SelectedIndex + 1;
+						machine.Memo2 = memoList2.SelectedIndex + 1;
+						machine.Memo3 = memoList3.SelectedIndex + 1;
+						machine.Memo4 = memoList4.SelectedIndex + 1;
+						machine.Memo5 = memoList5.SelectedIndex + 1;
+						machine.MachineID = DBMachine.SetMachine(Database.MasterDBPath, pNodeID, 0, machine);
 						MessageBox.Show(Resources.msgDataAdded);
 						isUpdated = true;
 					} else {

@@ -25,16 +25,16 @@ namespace PelriRel
 			string originalNo;
 			mainForm.GetSelectedItemData(out originalName, out machineID, out originalImageIndex, out originalNo);
 
-			List<Database.MemoMachine> work;
-			DBMemo.GetMachineLabelTable(Database.MasterDBPath, out work);
+			List<Database.MemoMachine> labels;
+			DBMemo.GetMachineLabelTable(Database.MasterDBPath, out labels);
 			Database.MachineData machineDatum;
 			DBMachine.GetMachine(Database.MasterDBPath, machineID, out machineDatum);
-			int n = work.Count;
+			int n = labels.Count;
 			machineNameText.Text = originalName;
 			machineNameText.SelectAll();
 			Database.MemoMachine item;
 			for (int i = 0; i < n; i++) {
-				item = work[i];
+				item = labels[i];
 				memoList1.Items.Add(item.MemoLabel ?? "");
 				memoList2.Items.Add(item.MemoLabel ?? "");
 				memoList3.Items.Add(item.MemoLabel ?? "");

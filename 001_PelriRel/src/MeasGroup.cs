@@ -123,8 +123,6 @@ namespace PelriRel
                             if (MakeGroupList(groupList.SelectedIndices[0]) == false) return;
 
                             int logNum = f.PointNum;
-                            Progress pgr = new Progress(logNum);
-                            pgr.Dispose();
                             Progress.WorkerArgs _args = new Progress.WorkerArgs();
                             _args.procType = Progress.ProcType.Group;
                             _args.DataNum = logNum;
@@ -190,8 +188,6 @@ namespace PelriRel
                         if (MakeGroupList(groupList.Items.Count) == false) return;
 
                         int logNum = f.PointNum;
-                        Progress pgr = new Progress(logNum);
-                        pgr.Dispose();
                         Progress.WorkerArgs _args = new Progress.WorkerArgs();
                         _args.procType = Progress.ProcType.Group;
                         _args.DataNum = logNum;
@@ -226,7 +222,7 @@ namespace PelriRel
                     {
                         // The ID is resolved through Tag before deletion. Afterwards the list is
                         // rebuilt with the first display row selected.
-                        int DeleteGroupID = (int)groups[(int)groupList.SelectedItems[0].Tag].GroupID;
+                        int DeleteGroupID = groups[(int)groupList.SelectedItems[0].Tag].GroupID;
                         // 選択している計測グループを削除
                         Database.DeleteGroup(Database.MasterDBPath, DeleteGroupID);
 
@@ -279,12 +275,12 @@ namespace PelriRel
                             // Point IDs of 0 or below are skipped and get no row.
                             if (ptID > 0)
                             {
-                                string s1 = "", s2 = "", s3 = "", s4 = "";
-                                form.GetPointData(ptID, ref s1, ref s2, ref s3, ref s4);
-                                ListViewItem lv = this.pointList.Items.Add(s1);
-                                lv.SubItems.Add(s2);
-                                lv.SubItems.Add(s3);
-                                lv.SubItems.Add(s4);
+                                string plantName = "", machineName = "", pointName = "", direction = "";
+                                form.GetPointData(ptID, ref plantName, ref machineName, ref pointName, ref direction);
+                                ListViewItem lv = this.pointList.Items.Add(plantName);
+                                lv.SubItems.Add(machineName);
+                                lv.SubItems.Add(pointName);
+                                lv.SubItems.Add(direction);
                                 // The point ID is kept in Tag so rows can be mapped back to
                                 // points.
                                 lv.Tag = ptID;

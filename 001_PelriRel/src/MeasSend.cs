@@ -187,12 +187,12 @@ namespace PelriRel
                     {
                         if (ptID > 0)
                         {
-                            string s1 = "", s2 = "", s3 = "", s4 = "";
-                            form.GetPointData(ptID, ref s1, ref s2, ref s3, ref s4);
-                            ListViewItem lv = this.pointList.Items.Add(s1);
-                            lv.SubItems.Add(s2);
-                            lv.SubItems.Add(s3);
-                            lv.SubItems.Add(s4);
+                            string plantName = "", machineName = "", pointName = "", direction = "";
+                            form.GetPointData(ptID, ref plantName, ref machineName, ref pointName, ref direction);
+                            ListViewItem lv = this.pointList.Items.Add(plantName);
+                            lv.SubItems.Add(machineName);
+                            lv.SubItems.Add(pointName);
+                            lv.SubItems.Add(direction);
                             lv.Tag = ptID;
                         }
                     }

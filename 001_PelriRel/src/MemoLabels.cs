@@ -37,8 +37,6 @@ namespace PelriRel
             InitializeComponent();
 
             String colMemo = Properties.Resources.labelMemoLabel;
-            String titleMachine = Properties.Resources.labelMachineMemoLabelEdit;
-            String titlePoint = Properties.Resources.labelPointMemoLabelEdit;
 
             memoLabelList.Columns.Add("", 50);
             memoLabelList.Columns.Add(colMemo, 200);
@@ -83,7 +81,7 @@ namespace PelriRel
                             case 1:
                                 // Opens the editor only when the click lands in column 1, not when
                                 // it lands on the ID column.
-                                if (ListViewEdit.GetSubitemIndex(memoLabelList, e.X) == 1) isTarget = true;
+                                if (ListViewEdit.GetSubitemIndex(memoLabelList, e.X) == subItemIndex) isTarget = true;
                                 break;
                         }
                         if (isTarget == true)
@@ -124,7 +122,7 @@ namespace PelriRel
                     // removed or sorted, so index pairing maps each row to its label.
                     for (int i = 0; i < memoMachines.Count; i++)
                     {
-                        memoMachines[i].MemoLabel = memoLabelList.Items[i].SubItems[1].Text;
+                        memoMachines[i].MemoLabel = memoLabelList.Items[i].SubItems[subItemIndex].Text;
                     }
                     DBMemo.SetMachineLabelTable(Database.MasterDBPath, memoMachines);
                 }
@@ -132,7 +130,7 @@ namespace PelriRel
                 {
                     for (int i = 0; i < memoPoints.Count; i++)
                     {
-                        memoPoints[i].MemoLabel = memoLabelList.Items[i].SubItems[1].Text;
+                        memoPoints[i].MemoLabel = memoLabelList.Items[i].SubItems[subItemIndex].Text;
                     }
                     DBMemo.SetPointLabelTable(Database.MasterDBPath, memoPoints);
                 }

@@ -146,7 +146,7 @@ namespace PelriRel
                     {
                         if (pdObject is PDFile)
                         {
-                            if (string.Equals(((PDFile)pdObject).Name, name, StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals(pdObject.Name, name, StringComparison.OrdinalIgnoreCase))
                             {
                                 device.DeleteFile((PDFile)pdObject);
                                 break;
@@ -229,9 +229,7 @@ namespace PelriRel
                 {
                     if (pdObject is PDFile)
                     {
-                        string tmp = ((PDFile)pdObject).Name;
-
-                        if (string.Equals(tmp, name, StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(pdObject.Name, name, StringComparison.OrdinalIgnoreCase))
                         {
                             // Only the first matching file in enumeration order is downloaded.
                             device.DownloadFile((PDFile)pdObject, dstFilePath, device);
@@ -348,10 +346,10 @@ namespace PelriRel
                     }
                     else if (pdObject is PDFolder)
                     {
-                        string temp = SearchFile(device, (PDFolder)pdObject, currentPath + "\\" + pdObject.Name, fileName);
-                        if (temp != "")
+                        string found = SearchFile(device, (PDFolder)pdObject, currentPath + "\\" + pdObject.Name, fileName);
+                        if (found != "")
                         {
-                            return temp;
+                            return found;
                         }
                     }
                 }
@@ -410,10 +408,10 @@ namespace PelriRel
                     {
                         // Subfolders are searched with SearchFile2, and each result is kept only
                         // if its path contains conditionName.
-                        string temp = SearchFile2(device, (PDFolder)pdObject, currentPath + "\\" + pdObject.Name, fileName , conditionName);
-                        if (temp != "" && temp.IndexOf(conditionName, StringComparison.OrdinalIgnoreCase) >= 0)
+                        string found = SearchFile2(device, (PDFolder)pdObject, currentPath + "\\" + pdObject.Name, fileName , conditionName);
+                        if (found != "" && found.IndexOf(conditionName, StringComparison.OrdinalIgnoreCase) >= 0)
                         {
-                            return temp;
+                            return found;
                         }
                     }
                 }
@@ -466,10 +464,10 @@ namespace PelriRel
                     }
                     else if (pdObject is PDFolder)
                     {
-                        string temp = SearchFile2(device, (PDFolder)pdObject, currentPath + "\\" + pdObject.Name, fileName , conditionName);
-                        if(temp != "" && temp.IndexOf(conditionName, StringComparison.OrdinalIgnoreCase)>=0)
+                        string found = SearchFile2(device, (PDFolder)pdObject, currentPath + "\\" + pdObject.Name, fileName , conditionName);
+                        if(found != "" && found.IndexOf(conditionName, StringComparison.OrdinalIgnoreCase)>=0)
                         {
-                            return temp;
+                            return found;
                         }
                     }
                 }

@@ -82,27 +82,27 @@ namespace PelriRel {
           pointNameText.Select();
         }
         else if (pointNameText.Text.Length > 0) {
-          int bldgID = mainForm.GetSelectedNodeObjectID();
+          int machineID = mainForm.GetSelectedNodeObjectID();
 
           // ポイントテーブルを検索する
-          PointData udt;
-          // A PointID of 0 in udt means no point with this name and direction exists under the
+          PointData point;
+          // A PointID of 0 in point means no point with this name and direction exists under the
           // building. When the search returns false, nothing is shown and the dialog stays open.
           if (DBPoint.SearchPoint(Database.MasterDBPath, pointNameText.Text,
-              checkV.Checked ? "V" : checkH.Checked ? "H" : "A", bldgID, out udt)) {
-            if (udt.PointID == 0) {
-              udt.Name = pointNameText.Text;
-              udt.Direction = checkV.Checked ? "V" : checkH.Checked ? "H" : "A";
+              checkV.Checked ? "V" : checkH.Checked ? "H" : "A", machineID, out point)) {
+            if (point.PointID == 0) {
+              point.Name = pointNameText.Text;
+              point.Direction = checkV.Checked ? "V" : checkH.Checked ? "H" : "A";
               // Memo IDs are 1-based, so combo index 0 is stored as 1.
-              udt.Memo1 = memoList1.SelectedIndex + 1;
-              udt.Memo2 = memoList2.SelectedIndex + 1;
-              udt.Memo3 = memoList3.SelectedIndex + 1;
-              udt.Memo4 = memoList4.SelectedIndex + 1;
-              udt.Memo5 = memoList5.SelectedIndex + 1;
+              point.Memo1 = memoList1.SelectedIndex + 1;
+              point.Memo2 = memoList2.SelectedIndex + 1;
+              point.Memo3 = memoList3.SelectedIndex + 1;
+              point.Memo4 = memoList4.SelectedIndex + 1;
+              point.Memo5 = memoList5.SelectedIndex + 1;
               // ID 0 asks SetPoint to insert. A result above 0 is the new point ID.
-              udt.PointID = DBPoint.SetPoint(Database.MasterDBPath, bldgID, 0, udt);      // 測定点データを作成し、作成できた時は、測定点IDを保存
+              point.PointID = DBPoint.SetPoint(Database.MasterDBPath, machineID, 0, point);      // 測定点データを作成し、作成できた時は、測定点IDを保存
 
-              if (udt.PointID > 0) {
+              if (point.PointID > 0) {
                 // 測定点を追加しました。
                 MessageBox.Show(Properties.Resources.msgDataAdded);
                 isUpdated = true;
@@ -110,9 +110,9 @@ namespace PelriRel {
               }
               // OK has no DialogResult here, so the dialog stays open for the next point until the
               // count reaches 36.
-              if(pointNum >= 36){
+              if(pointNum >= MaxPointNum){
                 // Maksimum nombre de points est : 36 
-                MessageBox.Show(string.Format(Properties.Resources.msgExceedMaxPointNum, 36));
+                MessageBox.Show(string.Format(Properties.Resources.msgExceedMaxPointNum, MaxPointNum));
                 this.Close();
               }
             }
@@ -130,9 +130,9 @@ namespace PelriRel {
           pointNameText.Select();
         }
       }
-      catch (Exception msg) {
+      catch (Exception ex) {
         // 測定点を追加できませんでした。
-        MessageBox.Show(Properties.Resources.msgErrorDataAdd + MainForm.ErrorMessageTitle(msg));
+        MessageBox.Show(Properties.Resources.msgErrorDataAdd + MainForm.ErrorMessageTitle(ex));
       }
     }
 

@@ -15,16 +15,16 @@ namespace PelriRel {
     public PointEdit(MainForm f) {
       InitializeComponent();
       mainForm = f;
-      int pointNum;
+      int imageIndex;
       string direction;
 
-      mainForm.GetSelectedItemData(out originalName, out pointID, out pointNum, out direction);
-      PointData udt;
+      mainForm.GetSelectedItemData(out originalName, out pointID, out imageIndex, out direction);
+      PointData point;
       List<MemoPoint> pointLabelArray;
 
       DBMemo.GetPointLabelTable(Database.MasterDBPath, out pointLabelArray);
       // Memo IDs and direction come from the stored row, not from the main form.
-      DBPoint.GetPoint(Database.MasterDBPath, pointID, out udt, null);
+      DBPoint.GetPoint(Database.MasterDBPath, pointID, out point, null);
 
       int memoCnt = pointLabelArray.Count;
       pointNameText.Text = originalName;
@@ -39,16 +39,16 @@ namespace PelriRel {
       }
       // Stored IDs are 1-based. A null memo lifts to null and falls back to the default index,
       // e.g. a null Memo3 selects index 2.
-      memoList1.SelectedIndex = udt.Memo1 - 1 ?? 0;
-      memoList2.SelectedIndex = udt.Memo2 - 1 ?? 1;
-      memoList3.SelectedIndex = udt.Memo3 - 1 ?? 2;
-      memoList4.SelectedIndex = udt.Memo4 - 1 ?? 3;
-      memoList5.SelectedIndex = udt.Memo5 - 1 ?? 4;
+      memoList1.SelectedIndex = point.Memo1 - 1 ?? 0;
+      memoList2.SelectedIndex = point.Memo2 - 1 ?? 1;
+      memoList3.SelectedIndex = point.Memo3 - 1 ?? 2;
+      memoList4.SelectedIndex = point.Memo4 - 1 ?? 3;
+      memoList5.SelectedIndex = point.Memo5 - 1 ?? 4;
 
       // A direction other than V, H or A leaves all boxes unchecked, and saving then stores "A".
-      checkV.Checked = (udt.Direction == "V" ? true : false);
-      checkH.Checked = (udt.Direction == "H" ? true : false);
-      checkA.Checked = (udt.Direction == "A" ? true : false);
+      checkV.Checked = point.Direction == "V";
+      checkH.Checked = point.Direction == "H";
+      checkA.Checked = point.Direction == "A";
     }
 
 // ------ Event ------
@@ -86,23 +86,23 @@ namespace PelriRel {
           DialogResult = DialogResult.None;
         }
         else if (pointNameText.Text.Length > 0) {
-          int bldgID = mainForm.GetSelectedNodeObjectID();
+          int machineID = mainForm.GetSelectedNodeObjectID();
 
           // ポイントテーブルを検索する
-          PointData udt;
+          PointData point;
           if (DBPoint.SearchPoint(Database.MasterDBPath, pointNameText.Text, 
-              checkV.Checked ? "V" : checkH.Checked ? "H" : "A", bldgID, out udt)) {
-            if (udt.PointID == 0 || udt.PointID == pointID) {
-              udt.Name = pointNameText.Text;
-              udt.Direction = checkV.Checked ? "V" : checkH.Checked ? "H" : "A";
-              udt.Memo1 = memoList1.SelectedIndex + 1;
-              udt.Memo2 = memoList2.SelectedIndex + 1;
-              udt.Memo3 = memoList3.SelectedIndex + 1;
-              udt.Memo4 = memoList4.SelectedIndex + 1;
-              udt.Memo5 = memoList5.SelectedIndex + 1;
+              checkV.Checked ? "V" : checkH.Checked ? "H" : "A", machineID, out point)) {
+            if (point.PointID == 0 || point.PointID == pointID) {
+              point.Name = pointNameText.Text;
+              point.Direction = checkV.Checked ? "V" : checkH.Checked ? "H" : "A";
+              point.Memo1 = memoList1.SelectedIndex + 1;
+              point.Memo2 = memoList2.SelectedIndex + 1;
+              point.Memo3 = memoList3.SelectedIndex + 1;
+              point.Memo4 = memoList4.SelectedIndex + 1;
+              point.Memo5 = memoList5.SelectedIndex + 1;
               // Passing the existing pointID makes SetPoint update that row instead of inserting
               // one.
-              DBPoint.SetPoint(Database.MasterDBPath, bldgID, pointID, udt);
+              DBPoint.SetPoint(Database.MasterDBPath, machineID, pointID, point);
               DialogResult = DialogResult.OK;
             }
             else {
@@ -121,9 +121,9 @@ namespace PelriRel {
           DialogResult = DialogResult.None;
         }
       }
-      catch (Exception msg) {
+      catch (Exception ex) {
         // 測定点を編集できませんでした。
-        MessageBox.Show(Properties.Resources.msgErrorDataEdit + MainForm.ErrorMessageTitle(msg));
+        MessageBox.Show(Properties.Resources.msgErrorDataEdit + MainForm.ErrorMessageTitle(ex));
       }
     }
 

@@ -90,9 +90,9 @@ namespace PelriRel {
 						TreeNode tnPoint = tnMachine.Nodes.Add("point", db.PlantDatas[i].Child[j].Child[k].Name + " -" + db.PlantDatas[i].Child[j].Child[k].Direction, 3);
 						tnPoint.SelectedImageIndex = 3;
 						tnPoint.Tag = db.PlantDatas[i].Child[j].Child[k];
-						int piontId = db.PlantDatas[i].Child[j].Child[k].PointID;
+						int pointId = db.PlantDatas[i].Child[j].Child[k].PointID;
 						// このPointIDがselectPointIDと一致すればこのノードを選択状態に
-						if (selectPointID == piontId) {
+						if (selectPointID == pointId) {
 							this.treeView1.SelectedNode = tnPoint;
 						}
 					}
