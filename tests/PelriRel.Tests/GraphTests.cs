@@ -10,14 +10,14 @@ using Xunit;
 
 namespace PelriRel.Tests
 {
-    /// <summary>Jobs 21 to 24: the graphs of a point, opened from the main window.</summary>
+    /// <summary>The graphs of a point, opened from the main window.</summary>
     public class GraphTests : IDisposable
     {
         private readonly TestEnv env = new TestEnv();
 
         /// <summary>
         /// P1 > M1 > points Pt1 (ID 1) and Pt2 (ID 2). Pt1 has two A records of OA, FFT and WV, the
-        /// FFT and WV ones around a V record. Spectra (graphs.md §6): Frequency 1000, Line 1024
+        /// FFT and WV ones around a V record. Spectra: Frequency 1000, Line 1024
         /// (800 lines), Sampling 2560; waves: Sampling = N samples, Time 1 s.
         /// </summary>
         public GraphTests()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PelriRel.Tests
 {
-    /// <summary>Jobs 10 to 15 of the main window, through the code its menus call.</summary>
+    /// <summary>Memos, pictures, unit, CSV export and import, and FFT dump of the main window, through the code its menus call.</summary>
     public class MainWindowDataTests
     {
         // plant 1 > machine 1 > points 1 (H), 2 (V); machine 2 without points or memo labels (as receive makes
@@ -111,7 +111,7 @@ namespace PelriRel.Tests
             using (TestEnv env = new TestEnv())
             {
                 env.Sql(tree);
-                // 1024 big-endian doubles (graphs.md §6): 1.0 at bin 80 of point 1, 2.0 at bin 80 of point 2
+                // 1024 big-endian doubles: 1.0 at bin 80 of point 1, 2.0 at bin 80 of point 2
                 for (int p = 1; p <= 2; p++)
                 {
                     File.WriteAllBytes(Path.Combine(env.Folder, p + ".cfd"), Enumerable.Range(0, 1024)

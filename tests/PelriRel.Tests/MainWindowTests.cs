@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PelriRel.Tests
 {
-    /// <summary>Jobs 1 to 9: the main window's tree and the dialogs it opens.</summary>
+    /// <summary>The main window's tree and the dialogs it opens.</summary>
     public class MainWindowTests : IDisposable
     {
         private readonly TestEnv env = new TestEnv();

@@ -10,7 +10,7 @@ using static PelriRel.Tests.MainWindowTests;
 namespace PelriRel.Tests
 {
     /// <summary>
-    /// Jobs 17-20: groups and routes, send, the collector device (a folder under $PELRIREL_DEVICES), receive, and the
+    /// Groups and routes, send, the collector device (a folder under $PELRIREL_DEVICES), receive, and the
     /// key check. Send and receive begin behind the key check, which the Dongle stand-in always refuses.
     /// </summary>
     public class MeasurementTests
@@ -80,7 +80,7 @@ namespace PelriRel.Tests
 
         private static string hex(params int[] ids)
         {
-            return string.Concat(ids.Concat(new int[36 - ids.Length]).SelectMany(BitConverter.GetBytes).Select(b => b.ToString("X2")));
+            return string.Concat(ids.Concat(new int[Database.MaxPointNum - ids.Length]).SelectMany(BitConverter.GetBytes).Select(b => b.ToString("X2")));
         }
 
         [Fact]
