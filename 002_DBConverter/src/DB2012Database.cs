@@ -50,16 +50,16 @@ namespace DBConverter
             "UnitSetting"
         };
 
-        string m_Dsn = "";
+        string m_File = "";
 
         DBSQLite m_DBSQLite = new DBSQLite();
 
         string m_ErrorText = "";
 
 
-        public DB2012Database(string dsn)
+        public DB2012Database(string file)
         {
-            m_Dsn = dsn;
+            m_File = file;
             m_ErrorText = "";
         }
 
@@ -77,7 +77,7 @@ namespace DBConverter
         {
             try
             {
-                m_DBSQLite.Connect(m_Dsn);
+                m_DBSQLite.Connect(m_File);
 
                 string parentFolderPath = "";
 
@@ -100,12 +100,12 @@ namespace DBConverter
                         // as m_TableNames, one entry for each table.
                         var dataTable = listDataTable[idx];
 
-                        foreach (var dr in dataTable.Rows)
+                        foreach (DataRow dr in dataTable.Rows)
                         {
-                            if (((DataRow)dr).IsNull("Editable"))
+                            if (dr.IsNull("Editable"))
                             {
                                 // Editableは設定されていないことがあるので0を設定
-                                ((DataRow)dr).SetField<int>("Editable", 0);
+                                dr.SetField<int>("Editable", 0);
                             }
                         }
                     }
@@ -124,12 +124,12 @@ namespace DBConverter
                     {
                         var dataTable = listDataTable[idx];
 
-                        foreach (var dr in dataTable.Rows)
+                        foreach (DataRow dr in dataTable.Rows)
                         {
-                            if (((DataRow)dr).IsNull("SingleMeas"))
+                            if (dr.IsNull("SingleMeas"))
                             {
                                 // 設定されていないことがあるので0を設定
-                                ((DataRow)dr).SetField<int>("SingleMeas", 0);
+                                dr.SetField<int>("SingleMeas", 0);
                             }
                         }
                     }
@@ -238,7 +238,7 @@ namespace DBConverter
         {
             try
             {
-                m_DBSQLite.Connect(m_Dsn);
+                m_DBSQLite.Connect(m_File);
 
                 // dataVersionフィールドがなければ追加
                 // フィールド名のリスト取得
@@ -277,7 +277,7 @@ namespace DBConverter
         {
             try
             {
-                m_DBSQLite.Connect(m_Dsn);
+                m_DBSQLite.Connect(m_File);
 
                 // dataVersionフィールドがなければ追加
                 // フィールド名のリスト取得
@@ -311,11 +311,11 @@ namespace DBConverter
         private string copyWaveFile(string srcFilePath)
         {
             // 保存先フォルダパスを作成
-            string saveFileFolder = Path.GetDirectoryName(srcFilePath);
+            string srcFolder = Path.GetDirectoryName(srcFilePath);
             string fileName = Path.GetFileName(srcFilePath);
             // Only sources under the old fixed root are redirected; any other path keeps its own
             // folder, so the converted .cwd file is written beside the source.
-            string saveFolder = saveFileFolder.Replace("C:\\MITEVIO\\DB-2004\\", "C:\\MITEVIO\\DB-2012\\DB-2004Wave\\");
+            string saveFolder = srcFolder.Replace("C:\\MITEVIO\\DB-2004\\", "C:\\MITEVIO\\DB-2012\\DB-2004Wave\\");
 
             // チェックして無ければ
             if (!Directory.Exists(saveFolder))
@@ -348,18 +348,18 @@ namespace DBConverter
 
                 // byte列に保存
                 Array.Reverse(convBytes);
-                convedValues.AddRange(convBytes.ToList());
+                convedValues.AddRange(convBytes);
             }
 
             // 保存フォルダパスを作成
-            string saveFolderPath = Path.Combine(saveFolder, fileName);
+            string saveFilePath = Path.Combine(saveFolder, fileName);
             // 拡張子(cwd)の修正
-            saveFolderPath = Path.ChangeExtension(saveFolderPath, ".cwd");
+            saveFilePath = Path.ChangeExtension(saveFilePath, ".cwd");
 
             // ファイル保存
-            File.WriteAllBytes(saveFolderPath, convedValues.ToArray());
+            File.WriteAllBytes(saveFilePath, convedValues.ToArray());
 
-            return saveFolderPath;
+            return saveFilePath;
         }
 
         /// <summary>
