@@ -10,7 +10,7 @@ namespace PelriRel.Tests
     /// <summary>
     /// DBConverter.exe, run under mono on TestEnv's plant.db. The DB-2004 source is PostgreSQL through the ODBC
     /// data source DB2004 that .ci/run sets up (127.0.0.1:5439, role and database db2004); the test fills it from
-    /// 002_DBConverter/sample/db2004.sql.
+    /// DBConverter/sample/db2004.sql.
     /// </summary>
     public class DBConverterTests
     {
@@ -22,7 +22,7 @@ namespace PelriRel.Tests
                 // the wave file of WV record 1, 4-byte floats; W0002.dat of record 2 is left missing
                 float[] wave = Enumerable.Range(0, 1024).Select(i => (float)Math.Sin(i * 2 * Math.PI / 32)).ToArray();
                 File.WriteAllBytes(Path.Combine(env.Folder, "W0001.dat"), wave.SelectMany(BitConverter.GetBytes).ToArray());
-                string script = Path.Combine(repoRoot(), "002_DBConverter", "sample", "db2004.sql");
+                string script = Path.Combine(repoRoot(), "DBConverter", "sample", "db2004.sql");
                 run("psql", "-q -h 127.0.0.1 -p 5439 -U db2004 -d db2004 -v ON_ERROR_STOP=1 -v wave=" + env.Folder + " -f \"" + script + "\"");
 
                 // a DB-2012 file from before dataVersion, which the conversion adds and stamps 2
