@@ -1361,7 +1361,7 @@ namespace PelriRel
                 int cntH5 = 1;
                 // Minimum spacing between listed peaks: one bin width, or 1 Hz if bins are
                 // narrower, e.g. 1000 Hz over 800 lines gives 1.25 Hz.
-                double minNo = (frequency > lineNum ? ((double)frequency / lineNum) : 1);
+                double minSpacing = (frequency > lineNum ? ((double)frequency / lineNum) : 1);
 
                 for (int i = 2; i < maxLine && cntH5 < h5num; i++)
                 {
@@ -1370,7 +1370,7 @@ namespace PelriRel
                     {
                         // A candidate within that spacing of any peak already taken is skipped, so
                         // one broad peak is not listed several times.
-                        if (Math.Abs((data[i].No - data[maxNo[j]].No) * (double)frequency / lineNum) <= minNo) // 第一位で近くを取り除くようにする
+                        if (Math.Abs((data[i].No - data[maxNo[j]].No) * (double)frequency / lineNum) <= minSpacing) // 第一位で近くを取り除くようにする
                         {
                             skip = false;
                             break;
