@@ -152,19 +152,19 @@ namespace PelriRel
 			cType = CultureInfo.CurrentCulture.Calendar.GetType();
 			dtCal = new CultureInfo( CultureInfo.CurrentCulture.Name, true);
 			dateText = null;
-			for (int i2 = 0; i2 < count; i2++)
+			for (int row = 0; row < count; row++)
 			{
 				// Gregorian rows use the culture's default text. Japanese rows use the era
 				// pattern, so "gg" prints the era name.
 				if (cType.Name == "GregorianCalendar")
 				{
 					dtCal.DateTimeFormat.Calendar = new GregorianCalendar();
-					dateText = oaDatas[i2].DateTime.ToString();
+					dateText = oaDatas[row].DateTime.ToString();
 				} 
 				else if (cType.Name == "JapaneseCalendar")
                 {
 					dtCal.DateTimeFormat.Calendar = new JapaneseCalendar();
-					dateText = oaDatas[i2].DateTime.ToString("ggyy/MM/dd HH:mm:ss", dtCal);
+					dateText = oaDatas[row].DateTime.ToString("ggyy/MM/dd HH:mm:ss", dtCal);
 				}
 				this.listView1.Items.Add(dateText);
 
@@ -172,9 +172,9 @@ namespace PelriRel
 				int dataUnit;
 				// Uses the same fallback as drawOAGraph, so list values and plotted values use the
 				// same coefficient.
-				if (oaDatas[i2].UnitSetting != null)
+				if (oaDatas[row].UnitSetting != null)
 				{
-					dataUnit = oaDatas[i2].UnitSetting.GetValueOrDefault();
+					dataUnit = oaDatas[row].UnitSetting.GetValueOrDefault();
 				}
 				else
 				{
@@ -183,14 +183,14 @@ namespace PelriRel
 				
 				// Converts from the unit in force at measurement time to the current unit setting.
 				double coef = GraphUtil.OACalcCoef((DBUnit.UnitType)unitSetting, dataUnit, mode);
-				this.listView1.Items[i2].SubItems.Add((oaDatas[i2].MeasData[pickupMode, 0].GetValueOrDefault(0.0) * coef).ToString("0.000000"));
-				this.listView1.Items[i2].SubItems.Add((oaDatas[i2].MeasData[pickupMode, 1].GetValueOrDefault(0.0) * coef).ToString("0.000000"));
+				this.listView1.Items[row].SubItems.Add((oaDatas[row].MeasData[pickupMode, 0].GetValueOrDefault(0.0) * coef).ToString("0.000000"));
+				this.listView1.Items[row].SubItems.Add((oaDatas[row].MeasData[pickupMode, 1].GetValueOrDefault(0.0) * coef).ToString("0.000000"));
 				// C.F. is not scaled because it is a ratio of PEAK to RMS, which are in the same
 				// unit, so the coefficient would cancel.
-				this.listView1.Items[i2].SubItems.Add(oaDatas[i2].MeasData[pickupMode, 2].GetValueOrDefault(0.0).ToString("0.000000"));
-				this.listView1.Items[i2].SubItems.Add(oaDatas[i2].Remark);
+				this.listView1.Items[row].SubItems.Add(oaDatas[row].MeasData[pickupMode, 2].GetValueOrDefault(0.0).ToString("0.000000"));
+				this.listView1.Items[row].SubItems.Add(oaDatas[row].Remark);
 				// 削除・移動時に利用する
-				this.listView1.Items[i2].Tag = oaDatas[i2];
+				this.listView1.Items[row].Tag = oaDatas[row];
 			}
 
 			// 右クリック時の表示項目のカルチャを対応                 
@@ -207,11 +207,11 @@ namespace PelriRel
 			//////////////////////////////////////////////////////
 			// 初期化
 			//////////////////////////////////////////////////////
-			for (int i3 = 0; i3 < 2; i3++) 
+			for (int areaIndex = 0; areaIndex < 2; areaIndex++) 
 			{
 				// The chart's built-in cursor selection is disabled so a click does not move it.
 				// The cursor position is set only by the handlers below.
-				ChartArea chartArea = this.chart1.ChartAreas[i3];
+				ChartArea chartArea = this.chart1.ChartAreas[areaIndex];
 				chartArea.CursorX.Position = double.NaN;
 				chartArea.CursorX.IsUserEnabled = false;
 			}
@@ -284,12 +284,12 @@ namespace PelriRel
 			this.minDateTimeBin = oaDatas[0].DateTime.ToOADate();
 			
 			// axixY
-			for (int i2 = 0; i2 < 2; i2++)
+			for (int areaIndex = 0; areaIndex < 2; areaIndex++)
 			{
-				Axis axisX = this.chart1.ChartAreas[i2].AxisX;
-				Axis axisXt = this.chart1.ChartAreas[i2].AxisX2;
-				Axis axisY = this.chart1.ChartAreas[i2].AxisY;
-				Axis axisYt = this.chart1.ChartAreas[i2].AxisY2;
+				Axis axisX = this.chart1.ChartAreas[areaIndex].AxisX;
+				Axis axisXt = this.chart1.ChartAreas[areaIndex].AxisX2;
+				Axis axisY = this.chart1.ChartAreas[areaIndex].AxisY;
+				Axis axisYt = this.chart1.ChartAreas[areaIndex].AxisY2;
 				// axisX max and min value
 				axisX.Maximum = this.maxDateTimeBin;
 				axisX.Minimum = this.minDateTimeBin;
@@ -298,10 +298,10 @@ namespace PelriRel
 				axisXt.Minimum = this.minDateTimeBin;
 				// axisY max and min value
 				axisY.Minimum = 0.0;
-				axisY.Maximum = (i2 == 0) ? this.maxY1 : this.maxY2;
+				axisY.Maximum = (areaIndex == 0) ? this.maxY1 : this.maxY2;
 				// axisY2 max and min value
 				axisYt.Minimum = 0.0;
-				axisYt.Maximum = (i2 == 0) ? this.maxY1 : this.maxY2;
+				axisYt.Maximum = (areaIndex == 0) ? this.maxY1 : this.maxY2;
 
 				// set axixX interval
 				GraphUtil.SetIntervalX(axisX,axisXt);	// x axix interval
@@ -312,7 +312,7 @@ namespace PelriRel
 				axisY.LabelStyle.Format = format;
 				axisYt.LabelStyle.Format = format;
 
-				if (i2 == 0)
+				if (areaIndex == 0)
 				{
 					// Y軸最大値を画面に表示
 					this.maxY1text.Text = this.maxY1.ToString(format);
@@ -335,12 +335,12 @@ namespace PelriRel
 			this.chart1.Series[1].Color = GraphUtil.PeakColor;
 			this.chart1.Series[2].ChartArea = "ChartArea2";
 			this.chart1.Series[2].Color = GraphUtil.CfColor;
-			for (int i3 = 0; i3 < 3; i3++)
+			for (int seriesIndex = 0; seriesIndex < 3; seriesIndex++)
 			{
-				this.chart1.Series[i3].ChartType = SeriesChartType.Line;
-				this.chart1.Series[i3].MarkerStyle = MarkerStyle.Circle;
-				this.chart1.Series[i3].Enabled = true;
-				this.chart1.Series[i3].XValueType = ChartValueType.Double;
+				this.chart1.Series[seriesIndex].ChartType = SeriesChartType.Line;
+				this.chart1.Series[seriesIndex].MarkerStyle = MarkerStyle.Circle;
+				this.chart1.Series[seriesIndex].Enabled = true;
+				this.chart1.Series[seriesIndex].XValueType = ChartValueType.Double;
 			}
 			
 			// title1 setting

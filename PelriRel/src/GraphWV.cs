@@ -454,7 +454,7 @@ namespace PelriRel
 
 				// グラフポイントの入れ替え
 				graphData = new Series("name", 1);
-				for (int i = 0, Loopj = wv.Data.Count; i < Loopj; i++)
+				for (int i = 0, count = wv.Data.Count; i < count; i++)
 				{
 					graphData.Points.AddXY(wv.Data[i].XValue, wv.Data[i].YValues[0]);
 				}
